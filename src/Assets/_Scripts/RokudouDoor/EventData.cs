@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EventData 
+{
+	public string data;
+	public bool clickWaitFlag;
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FlagModel2 : MonoBehaviour
+{
+    /// <summary>フラグキー</summary>
+    public enum Key
+    {
+        /// <summary>正解不正解の確認用</summary>
+		Test = 1,
+        /// <summary>ゲーム開始フラグ</summary>
+        StartFlag = 100,
+        /// <summary>ロープ入手フラグ</summary>
+        GetRope,
+        /// <summary>ロープ使用フラグ</summary>
+        UseRopeFlow,
+        /// <summary>新聞紙入手フラグ</summary>
+        ShinbunshiFrow,
+        Story9,
+        Story10,
+        Story11,
+        TapText1,
+        TapText2,
+        TapText3,
+        TapText4,
+        TapText5,
+        TapText6,
+        TapText7,
+        TapText8,
+        TapText9,
+        TapText10,
+        TapText11,
+        TapText12,
+        TapText13,
+        TapText14
+
+    }
+
+    /// <summary>
+    /// フラグを格納するリスト
+    /// </summary>
+    private static List<Key> flagList;
+
+    /// <summary>
+    /// フラグの初期化が終わっているかどうか
+    /// </summary>
+    private static bool isInitialized = false;
+
+    /// <summary>
+    /// フラグリストを初期化する
+    /// </summary>
+    private static void Initialize()
+    {
+        // 初期化処理が終わっていたら
+        if (isInitialized)
+        {
+            return;
+        }
+
+        // フラグ配列を作成
+        flagList = new List<Key>();
+
+        // ゲーム起動時に呼ばれる為、保存されたデータをロードする
+        string flagMemory = UserData.GetFlagModelData2();
+
+        // 保存してない場合ctlからすぐに出る
+        if (String.IsNullOrEmpty(flagMemory))
+        {
+            isInitialized = true;
+            return;
+        }
+
+        // 文字列で生成されているので配列に変換
+        string[] flagMemories = flagMemory.Split(',');
+
+        // 総和分繰り返し
+        foreach (string g in flagMemories)
+        {
+            // 空だったら処理をしない
+            if (String.IsNullOrEmpty(g))
+            {
+                continue;
+            }
+
+            try
+            {
+                // インスタンスを作成し、変数に格納
+                flagList.Add((Key)int.Parse(g));
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        isInitialized = true;
+    }
+
+    /// <summary>
+    /// フラグを立てる
+    /// </summary>
+    /// <param name="key">フラグキー</param>
+    /// <param name="flag">bool</param>
+    public static void SetFlag(Key key, bool flag)
+    {
+        Initialize();
+
+        if (flag)
+        {
+            // 配列の中身がnullだったら
+            if (flagList.IndexOf(key) == -1)
+            {
+                // その変数を格納
+                flagList.Add(key);
+            }
+        }
+        else
+        {
+            // リストの中にフラグを折る対象がいたら
+            flagList.Remove(key);
+        }
+
+        Save();
+    }
+
+    /// <summary>
+    /// フラグを取得する
+    /// </summary>
+    /// <param name="key">フラグキー</param>
+    /// <returns>true/false</returns>
+    public static bool GetFlag(Key key)
+    {
+        Initialize();
+        return (flagList.IndexOf(key) == -1) ? false : true;
+    }
+
+    /// <summary>
+    /// 一つにまとめてUserDataにセーブする
+    /// </summary>
+    private static void Save()
+    {
+        string tentative = String.Empty;
+
+        foreach(Key k in flagList)
+        {
+            tentative += (int)k + ",";
+        }
+
+        UserData.SetFlagModelData2(tentative);
+    }
+
+    /// <summary>
+    /// 全て削除
+    /// </summary>
+    public static void AllDelete()
+    {
+        // すべて削除
+        flagList = new List<Key>();
+
+        // セーブデータ（空）を呼び出す
+        UserData.SetFlagModelData2(String.Empty);
+    }
+
+    /// <summary>
+    /// フラグモデルのユニットテスト用
+    /// </summary>
+    public static void UnitTest()
+    {
+        // 書き出し用変数を生成
+        string output_ = String.Empty;
+
+        // 初期化処理呼び出し
+        Initialize();
+
+        // フラグを取得して書き出し用変数に値を代入
+        output_ += "Initialize()後のTestフラグの状態：" + GetFlag(Key.Test) + "\n";
+
+        // initializeを試してもデータは残り続け初期化されない為
+        // フラグをリストから取り除き、
+        // フラグがない状態で検証を行う
+        flagList.Remove(Key.Test);
+
+        // 見つからない状態でテスト開始
+        SetFlag(Key.Test, true);
+        // テストを格納してある変数に値を代入 ＊trueで代入されるはず
+        output_ += "Testフラグを立てられるか：" + IsEqual(GetFlag(Key.Test), true) + "\n";
+
+        // フラグを折る
+        SetFlag(Key.Test, false);
+        // テストを格納してある変数に値を代入 ＊falseで代入されるはず
+        output_ += "Testフラグを消せるか：" + IsEqual(GetFlag(Key.Test), false) + "\n";
+
+        SetFlag(Key.Test, true);
+        // テストを格納してある変数に値を代入 ＊trueで代入されるはず
+        output_ += "Testフラグをまた立てられるか：" + IsEqual(GetFlag(Key.Test), true) + "\n";
+
+        SetFlag(Key.Test, false);
+
+        Debug.Log(output_);
+    }
+
+    /// <summary>
+    /// ２つの値を比較して文字に色をつける
+    /// </summary>
+    /// <param name="a">オブジェクト</param>
+    /// <param name="b">オブジェクト</param>
+    /// <returns>string</returns>
+    private static string IsEqual(object a, object b)
+    {
+        // 入った値がnullの場合は比較できない
+        if (a == null || b == null)
+        {
+            return "<color=red>×</color>";
+        }
+
+        // 入った値がオブジェクトで型が違うのでstringにして代入
+        if (a.ToString() == b.ToString())
+        {
+            return "<color=green>●</color>";
+        }
+
+        return "<color=red>×</color> " + a + " " + b;
+    }
+}
