@@ -20,7 +20,7 @@ public class CoinModel : MonoBehaviour {
 	/// <summary>
 	/// 引数個数のコインを付与
 	/// </summary>
-	public static void UserGetCoin(int count) {
+	public static void UserGetCoin(int count = 1) {
 		coinCount += count;
 		Save ();
 	}

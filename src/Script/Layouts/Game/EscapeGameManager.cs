@@ -217,7 +217,7 @@ public class EscapeGameManager : L3_MonoBehaviour
 	/// イベント開始
 	/// </summary>
 	/// <param name="eventData"></param>
-	public static void StartEvent(EventData[] eventData)
+	public static void StartEvent(params EventData[] eventData)
 	{
 		eventStep = 0;
 		allEventData = eventData;

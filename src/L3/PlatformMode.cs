@@ -1,0 +1,11 @@
+namespace L3
+{
+	/// <summary>
+	/// プラットフォーム
+	/// </summary>
+	public enum PlatformMode
+	{
+		Android,
+		iOS,
+	}
+}

@@ -1,0 +1,151 @@
+// Stand-in for the Unity player loop: what the host (Unity itself) does each frame, on simulated time.
+// The player stand-in and the tests drive the game through these two hooks only: advance time, tap an object.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public static class UnityHost
+	{
+		public const float FrameTime = 1f / 60f;
+
+		// seconds 秒ぶんフレームを進める
+		public static void Advance(float seconds)
+		{
+			for (int i = 0, n = Math.Max(1, (int)Math.Round(seconds / FrameTime)); i < n; i++) Scene.Frame();
+		}
+
+		// 指の下のオブジェクトへ OnMouseDown・OnMouseUp・OnMouseUpAsButton を送る（有効なコライダーがあるときだけ）
+		public static bool Tap(GameObject go)
+		{
+			if (go == null || !go.activeInHierarchy || !go.GetComponents<Collider>().Any(c => c.enabled)) return false;
+			foreach (string message in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" })
+			{
+				foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+				{
+					if (go == null) return true;
+					if (b.enabled && !b.destroyed) b.Message(message);
+				}
+			}
+			return true;
+		}
+	}
+
+	internal static class Scene
+	{
+		internal static readonly List<GameObject> roots = new List<GameObject>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal static int frame;
+
+		internal static void Frame()
+		{
+			frame++;
+			Time.deltaTime = UnityHost.FrameTime;
+			Time.time += UnityHost.FrameTime;
+			List<Behaviour> live = Live();
+			foreach (Behaviour b in live)
+			{
+				if (!b.started && Running(b))
+				{
+					b.started = true;
+					b.Message("Start");
+				}
+			}
+			foreach (Behaviour b in live) if (b.started && Running(b)) b.Message("Update");
+			foreach (Coroutine co in coroutines.ToList()) if (co.startFrame < frame) co.Resume();
+			coroutines.RemoveAll(co => co.done);
+			foreach (Behaviour b in Live()) if (b.started && Running(b)) b.Message("LateUpdate");
+		}
+
+		static bool Running(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
+
+		static List<Behaviour> Live()
+		{
+			var list = new List<Behaviour>();
+			foreach (GameObject root in roots.ToList()) if (root.activeInHierarchy) Collect(root, list);
+			return list;
+		}
+
+		static void Collect(GameObject go, List<Behaviour> list)
+		{
+			list.AddRange(go.components.OfType<Behaviour>());
+			foreach (Transform child in go.transform.children) if (child.gameObject.activeSelf) Collect(child.gameObject, list);
+		}
+
+		internal static void StopCoroutines(Behaviour b)
+		{
+			foreach (Coroutine co in coroutines) if (co.owner == b) co.done = true;
+		}
+	}
+
+	public class YieldInstruction { }
+
+	public class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	// コルーチン：最初の yield まではすぐ走り、null は次のフレーム、WaitForSeconds はシミュレーション時間で待つ
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal readonly MonoBehaviour owner;
+		internal string methodName;
+		internal bool done;
+		internal int startFrame;
+		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		float waitUntil;
+		Coroutine waitFor;
+
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			this.owner = owner;
+			stack.Push(routine);
+		}
+
+		internal void Resume()
+		{
+			if (done || owner == null) { done = true; return; }
+			if (Time.time + 1e-4f < waitUntil || (waitFor != null && !waitFor.done)) return;
+			Step();
+		}
+
+		internal void Step()
+		{
+			startFrame = Scene.frame;
+			waitUntil = 0;
+			waitFor = null;
+			while (!done && stack.Count > 0)
+			{
+				IEnumerator top = stack.Peek();
+				bool more;
+				try
+				{
+					more = top.MoveNext();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+					done = true;
+					return;
+				}
+				if (owner == null) { done = true; return; }
+				if (!more) { stack.Pop(); continue; }
+				object current = top.Current;
+				if (current is IEnumerator nested) { stack.Push(nested); continue; }
+				if (current is WaitForSeconds wait) waitUntil = Time.time + wait.seconds;
+				else if (current is Coroutine other) waitFor = other;
+				return;
+			}
+			done = true;
+		}
+	}
+
+	public static class Time
+	{
+		public static float deltaTime;
+		public static float time;
+	}
+}
