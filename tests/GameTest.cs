@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using GameServerStub;
 using TMPro;
 using UnityEngine;
@@ -39,7 +40,13 @@ public abstract class GameTest : IDisposable
 			{
 				if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 			}
-			type.TypeInitializer?.Invoke(null, null);
+			// TypeInitializer.Invoke は一度走った静的コンストラクターを走らせ直さないので、本体を直接呼ぶ
+			if (type.TypeInitializer == null) continue;
+			var cctor = new DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = cctor.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			cctor.Invoke(null, null);
 		}
 	}
 

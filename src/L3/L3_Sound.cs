@@ -10,7 +10,7 @@ public static class L3_Sound
 
 	static GameObject soundObject;
 	static AudioSource bgmSource;
-	static readonly List<AudioSource> seSources = new List<AudioSource>();
+	static List<AudioSource> seSources = new List<AudioSource>();
 	static bool isMute;
 
 	/// <summary>

@@ -12,7 +12,7 @@ public static class GetAllChildren
 
     public static void GetChildren(GameObject obj, ref List<GameObject> allChildren)
     {
-        var children = obj.GetComponentInChildren<Transform>();
+        var children = obj.transform;
         if (children.childCount == 0)
         {
             return;

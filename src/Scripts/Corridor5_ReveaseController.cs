@@ -37,7 +37,7 @@ public class Corridor5_ReveaseController : MonoBehaviour {
             FlagModel.SetFlag(FlagModel.Key.GetBaru, true);
 
             EscapeGameManager.StartEvent(
-            new EventData() { data = "TextView,床にバールが落ちてる！,マリー,odorki", clickWaitFlag = true },
+            new EventData() { data = "TextView,床にバールが落ちてる！,マリー,odoroki", clickWaitFlag = true },
             new EventData() { data = "TextView,こんな物騒な物がまだ転がっていたとは……。,レオーネ,ikari", clickWaitFlag = true },
             new EventData() { data = "TextView,お嬢さんが持つ必要はございません。これは私が持ちましょう。,レオーネ,hohoemi", clickWaitFlag = true }
                 );

@@ -92,7 +92,6 @@ private int fourNumber;
 		{
 			transform.Find("Extention/ExtentionRingBox/Resize/OK").gameObject.SetActive(false);
 			transform.Find("Extention/ExtentionRingBox/JuelBGOpen").gameObject.SetActive(true);
-			transform.Find("Extention/ExtentionRingBox/JuelBGOpen/key").gameObject.SetActive(false);
 		}
 		if(FlagModel.GetFlag(FlagModel.Key.GetKeyxFlow))
 		{

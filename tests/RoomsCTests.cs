@@ -1,0 +1,251 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RoomsCTests : GameTest
+{
+	const string G = "Layout_Game(Clone)/";
+
+	// 保存済みの部屋・フラグ・バッグから「続きから」で入る
+	void Enter(string room, string[] items, params FlagModel.Key[] flags)
+	{
+		UserData.SetRoomName(room);
+		foreach (FlagModel.Key key in flags) FlagModel.SetFlag(key, true);
+		for (int i = 0; i < items.Length; i++) UserData.SetItemBagItem(i, items[i]);
+		Start();
+		Tap("Layout_Title(Clone)/Continue");
+		Wait(1);
+	}
+
+	// 会話をタップで最後まで送り、出ていれば入手ポップアップを閉じる
+	void Talk()
+	{
+		while (Shown(G + "EscapeGameManager/EventClickTarget")) Tap(G + "EscapeGameManager/EventClickTarget");
+		if (Shown("Popup_ItemGet(Clone)")) Tap("Popup_ItemGet(Clone)/button_peke");
+	}
+
+	void Taps(string path, int count)
+	{
+		for (int i = 0; i < count; i++) Tap(path);
+	}
+
+	void Use(int slot, string path)
+	{
+		Tap(G + "ItemBag/Coliders/item" + slot);
+		Tap(path);
+		Talk();
+	}
+
+	string Line() { return Text(G + "TapText/TextDetail"); }
+
+	[Fact]
+	public void Job18_ChildRoomBirdBoxAndDrawer()
+	{
+		Enter("ChildRoom", new[] { "nejimaki" }, FlagModel.Key.Story2);
+		string room = G + "RoomParent/ChildRoom(Clone)/", bird = room + "Extention/BirdNazo", ex = room + "Extention/NejimakiTansuEX/";
+		Tap(room + "Box");
+		Tap(bird);
+		Assert.Equal("この箱、開かないよ～", Line());
+		Talk();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.FirstBirdOpenFlow));
+		Tap(bird + "/Bird/body/colider");
+		Taps(bird + "/Bird/head/colider", 3);
+		Taps(bird + "/Bird/wing/colider", 2);
+		Taps(bird + "/Bird/foot/colider", 4);
+		Tap(bird + "/Resize/OK");
+		Talk();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.OpenBoxFlow));
+		Assert.False(Shown(room + "Box/Huta"));
+		Assert.True(Shown(room + "Box/HutaSolu"));
+		Assert.False(Shown(bird + "/Bird"));
+		Tap(bird + "/boxValue/key");
+		Talk();
+		Assert.Contains("Kagi1", ItemModel.GetItemBag());
+		Tap(bird + "/peke");
+		Wait(0.5f);
+		Assert.False(Shown(bird));
+
+		Tap(room + "HasamiColider");
+		Tap(room + "Extention/NejimakiTansu/TansuColider");
+		Wait(0.5f);
+		Use(0, ex + "TansuColider");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseNejimakiFlow));
+		Assert.DoesNotContain("nejimaki", ItemModel.GetItemBag());
+		foreach (string arrow in new[] { "left", "right", "right", "left", "right" }) Tap(ex + arrow);
+		Tap(ex + "Resize/OK");
+		Talk();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.ClearNejimakiFlow));
+		Assert.False(Shown(ex + "right"));
+		Tap(ex + "TansuColider");
+		Assert.True(Shown(ex + "NejimakiOpen"));
+		Tap(ex + "NejimakiOpen/RedBall");
+		Talk();
+		Assert.Contains("redBall", ItemModel.GetItemBag());
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.GetRedBallFlow));
+	}
+
+	[Fact]
+	public void Job18_StudyWallBox134()
+	{
+		Enter("Study", new[] { "Kinoita1" }, FlagModel.Key.UseHasamiFlow);
+		string room = G + "RoomParent/Study(Clone)/", hako = room + "Extention/ExtentionHako/";
+		Tap(room + "earth/erathClose");
+		Assert.True(Shown(room + "earth/erathOpen"));
+		Tap(room + "earth/erathOpen/borad");
+		Talk();
+		Assert.Equal(new[] { "Kinoita1", "Kinoita2" }, ItemModel.GetItemBag().Take(2));
+		Tap(room + "hakoColider");
+		Use(0, hako + "boardColider");
+		Use(1, hako + "boardColider");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseRedBoardFlow) && FlagModel.GetFlag(FlagModel.Key.UseBlueBoardFlow));
+		Assert.DoesNotContain("Kinoita2", ItemModel.GetItemBag());
+		Assert.True(Shown(hako + "OK"));
+		Taps(hako + "Coliders/col2", 2);
+		Tap(hako + "OK");
+		Assert.Equal("どうやら不正解みたいね。", Line());
+		Talk();
+		Assert.False(FlagModel.GetFlag(FlagModel.Key.SolutionHakoFlow));
+		Assert.Equal("0", Text(hako + "number/2"));
+		Tap(hako + "Coliders/col1");
+		Taps(hako + "Coliders/col2", 3);
+		Taps(hako + "Coliders/col3", 4);
+		Assert.Equal("134", Text(hako + "number/1") + Text(hako + "number/2") + Text(hako + "number/3"));
+		Tap(hako + "OK");
+		Talk();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.SolutionHakoFlow));
+		Assert.False(Shown(hako + "OK"));
+		Assert.True(Shown(room + "KamikireFlow"));
+		Tap(hako + "OpenColider");
+		Assert.True(Shown(hako + "hakoOpen"));
+		Tap(hako + "hakoOpen/tsumami");
+		Talk();
+		Assert.Contains("TetsunoTsumami", ItemModel.GetItemBag());
+		Assert.False(Shown(hako + "hakoOpen/tsumami"));
+	}
+
+	[Fact]
+	public void Job18_LivingFireScreenAndRustyBox()
+	{
+		Enter("Living", new[] { "ShirokijinoNuno", "Aburasashi2" });
+		string room = G + "RoomParent/Living(Clone)/", screen = room + "Extention/ExtentionScreen/", box = room + "Extention/ExtentionSmallBox/";
+		Tap(room + "cushion/cushion1");
+		Wait(0.2f);
+		Tap(room + "marchFrow");
+		Talk();
+		Assert.Equal("match", ItemModel.GetItemBag()[2]);
+		Tap(room + "ExtentionColider");
+		Use(0, screen + "screenColider");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseWhiteClothFlow));
+		Assert.True(Shown(room + "Screen/cloth"));
+		Use(2, screen + "fireColider");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseMatchFlow) && FlagModel.GetFlag(FlagModel.Key.FireFlow));
+		Assert.True(Shown(room + "FireplaceAnime"));
+		Assert.True(Shown(room + "Screen/fireScreen"));
+		Assert.False(Shown(room + "Screen/cloth"));
+		Assert.False(Shown(screen + "WakuInExtention/clothInExtention"));
+		Assert.Equal(new[] { "", "Aburasashi2", "" }, ItemModel.GetItemBag().Take(3));
+		Tap(screen + "peke");
+		Wait(0.5f);
+		Tap(room + "ExtentionSmallBoxColider");
+		Tap(box + "sabiColider");
+		Assert.Equal("ねえ、すっごくかたくて……開かないよ。", Line());
+		Talk();
+		Use(1, box + "sabiColider");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.OpenSmallBoxFlow));
+		Assert.False(Shown(box + "smallBoxSabi"));
+		Tap(box + "sabiColider");
+		Assert.False(Shown(box + "smallBoxUp"));
+		Tap(box + "smaBoxKey");
+		Talk();
+		Assert.Contains("smallKey", ItemModel.GetItemBag());
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.GetSmallBoxKeyFlow));
+	}
+
+	[Fact]
+	public void Job18_FujinRoomRingBox3568()
+	{
+		Enter("FujinRoom", new[] { "redRing", "blueRing" }, FlagModel.Key.Story4);
+		string room = G + "RoomParent/FujinRoom(Clone)/", box = room + "Extention/ExtentionRingBox/";
+		Tap(room + "TanaColider");
+		Tap(room + "Extention/ExtentionTana/ringColider");
+		Wait(0.5f);
+		Use(0, box + "Colider");
+		Use(1, box + "Colider");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseRedFlow) && FlagModel.GetFlag(FlagModel.Key.UseBlueFlow));
+		Assert.True(Shown(box + "red") && Shown(box + "blue") && Shown(box + "Resize/OK"));
+		Assert.Equal(new[] { "", "" }, ItemModel.GetItemBag().Take(2));
+		Tap(box + "Colider");
+		Talk();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.RingSet));
+		Taps(box + "Komados/Komado1", 3);
+		Taps(box + "Komados/Komado2", 5);
+		Taps(box + "Komados/Komado3", 6);
+		Taps(box + "Komados/Komado4", 8);
+		Tap(box + "Resize/OK");
+		Talk();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.SoluitionRingBoxFlow));
+		Assert.False(Shown(box + "Resize/OK"));
+		Assert.True(Shown(box + "JuelBGOpen/key"));
+		// 鍵を取らずに終了して続きから入っても、開いた箱に鍵が残る
+		Restart();
+		Tap("Layout_Title(Clone)/Continue");
+		Wait(1);
+		Tap(room + "TanaColider");
+		Tap(room + "Extention/ExtentionTana/ringColider");
+		Wait(0.5f);
+		Assert.True(Shown(box + "JuelBGOpen"));
+		Tap(box + "JuelBGOpen/key");
+		Talk();
+		Assert.Contains("key2", ItemModel.GetItemBag());
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.GetKeyxFlow));
+	}
+
+	[Fact]
+	public void Job18_HostRoomDiaryAndSafeNagagutsu()
+	{
+		Enter("HostRoom", new[] { "redBall", "blueBall" }, FlagModel.Key.Story5);
+		string room = G + "RoomParent/HostRoom(Clone)/", diary = room + "Extention/ExtentionDiarly", kinko = room + "Extention/ExtentionKinko";
+		Tap(room + "diaryColider");
+		Talk();
+		Tap(diary + "/Direction/direction_right");
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary2", Obj(diary).GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("あ、私が知ってる本ばっかりだ！", Line());
+		Talk();
+		for (int i = 0; i < 4; i++) { Tap(diary + "/Direction/direction_right"); Talk(); }
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary1", Obj(diary).GetComponent<SpriteRenderer>().sprite.name);
+		Tap(diary + "/peke");
+		Wait(0.5f);
+
+		Tap(room + "kinkoColider");
+		Use(0, kinko + "/BallCol");
+		Use(1, kinko + "/BallCol");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseRedBallFlow) && FlagModel.GetFlag(FlagModel.Key.UseBlueBallFlow));
+		Assert.False(Shown(kinko + "/BallCol"));
+		Assert.True(Shown(kinko + "/Coliders") && Shown(kinko + "/OK"));
+		Tap(kinko + "/Coliders/1");
+		Assert.Equal("ガ", Text(kinko + "/string/1"));
+		Tap(kinko + "/OK");
+		Assert.Equal("んうう、わたしこういうの苦手……。", Line());
+		Talk();
+		Assert.False(FlagModel.GetFlag(FlagModel.Key.SolutionKinkoFlow));
+		Assert.Equal("ア", Text(kinko + "/string/1"));
+		Taps(kinko + "/Coliders/1", 3);
+		Taps(kinko + "/Coliders/2", 1);
+		Taps(kinko + "/Coliders/3", 5);
+		Taps(kinko + "/Coliders/4", 4);
+		Assert.Equal("ナガグツ", string.Concat(Enumerable.Range(1, 4).Select(i => Text(kinko + "/string/" + i))));
+		Tap(kinko + "/OK");
+		Talk();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.SolutionKinkoFlow));
+		Assert.False(Shown(kinko + "/Coliders") || Shown(kinko + "/OK"));
+		Tap(kinko);
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/kinkoOpen", Obj(kinko).GetComponent<SpriteRenderer>().sprite.name);
+		Assert.False(Shown(kinko + "/string"));
+		Tap(kinko + "/key3");
+		Talk();
+		Assert.Contains("key3", ItemModel.GetItemBag());
+		Assert.False(Shown(kinko + "/key3"));
+		Tap(kinko + "/peke");
+		Assert.True(Shown("Story(Clone)"));
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+public class SaveDataTests : GameTest
+{
+	const string Room = "Layout_Game(Clone)/RoomParent/Corridor3(Clone)/";
+
+	[Fact]
+	public void Job30_FlagsCoinsBagAndRoomSurviveARestart()
+	{
+		Start();
+		Tap("Layout_Title(Clone)/Start1");
+		Tap("Layout_Game(Clone)/RoomParent/Entry(Clone)/Direction/direction_back");
+		Wait(1);
+		Tap(Room + "coin");
+		Tap(Room + "Extention/ExtentionCabinet/ironRod");
+		FlagModel2.SetFlag(FlagModel2.Key.GetRope, true);
+		CoinFlagModel.SetFlag(CoinFlagModel.Key.AlreadyHint7, true);
+		CoinModel.UserGetCoin(2);
+
+		Restart();
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.GetIronRodAtFlow));
+		Assert.True(FlagModel2.GetFlag(FlagModel2.Key.GetRope));
+		Assert.True(FlagModel3.GetFlag(FlagModel3.Key.Coin1));
+		Assert.True(CoinFlagModel.GetFlag(CoinFlagModel.Key.AlreadyHint7));
+		Assert.Equal(3, CoinModel.GetCoinCount());
+		Tap("Layout_Title(Clone)/Continue");
+		Wait(1);
+		Assert.False(Shown(Room + "coin"));
+		Assert.False(Shown(Room + "Cabinet/ironRod"));
+		Assert.Equal("3", Text("Layout_Game(Clone)/Header/CoinCount/CoinNumber"));
+		Assert.Equal("3", Text("Layout_Game(Clone)/Header/ForComplete/CoinNumber"));
+		Assert.Equal("Tetsunobou1", UserData.GetItemBagItem(0));
+		Assert.True(Shown("Layout_Game(Clone)/ItemBag/Item/item0"));
+
+		TextWriter stderr = Console.Error;
+		var log = new StringWriter();
+		try
+		{
+			Console.SetError(log);
+			FlagModel.UnitTest();
+			FlagModel2.UnitTest();
+			FlagModel3.UnitTest();
+			CoinFlagModel.UnitTest();
+		}
+		finally
+		{
+			Console.SetError(stderr);
+		}
+		Assert.Equal(12, log.ToString().Count(c => c == '●'));
+		Assert.DoesNotContain("×", log.ToString());
+		Assert.True(FlagModel3.GetFlag(FlagModel3.Key.Coin1));
+		Assert.True(CoinFlagModel.GetFlag(CoinFlagModel.Key.AlreadyHint7));
+	}
+}
