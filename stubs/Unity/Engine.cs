@@ -55,7 +55,6 @@ namespace UnityEngine
 	{
 		// Unity のコンソールの代わりに標準エラーへ
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 		public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
 	}
 
@@ -102,8 +101,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) ? int.Parse(v) : defaultValue; }
 
 		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
 		public static void DeleteAll()
 		{

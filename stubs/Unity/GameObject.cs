@@ -10,7 +10,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public Transform transform { get; private set; }
-		public string tag = "Untagged";
 		internal readonly List<Component> components = new List<Component>();
 		internal bool placeholder;
 		internal bool asset;
@@ -93,7 +92,7 @@ namespace UnityEngine
 
 		internal GameObject CloneTree(Dictionary<object, object> map)
 		{
-			var copy = new GameObject(name, placeholder, asset) { tag = tag, _activeSelf = _activeSelf };
+			var copy = new GameObject(name, placeholder, asset) { _activeSelf = _activeSelf };
 			map[this] = copy;
 			map[transform] = copy.transform;
 			copy.transform.CopyPlacement(transform);
@@ -162,18 +161,5 @@ namespace UnityEngine
 		}
 
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-
-		public T GetComponentInChildren<T>()
-		{
-			if (!activeInHierarchy) return default(T);
-			T own = components.OfType<T>().FirstOrDefault();
-			if (own != null) return own;
-			foreach (Transform child in transform.children)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null) return found;
-			}
-			return default(T);
-		}
 	}
 }

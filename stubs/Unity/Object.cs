@@ -57,7 +57,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					// Unity が複製するのはシリアライズされるフィールドだけ
-					if (f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
 					object value = f.GetValue(from);
 					f.SetValue(to, value != null && map.TryGetValue(value, out object mapped) ? mapped : value);
 				}
@@ -81,8 +81,6 @@ namespace UnityEngine
 				obj.destroyed = true;
 			}
 		}
-
-		public static void Destroy(Object obj, float t) { Destroy(obj); }
 	}
 
 	public class Component : Object
@@ -90,10 +88,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 	}
 
@@ -110,8 +105,6 @@ namespace UnityEngine
 				if (gameObject != null && gameObject.activeInHierarchy && !gameObject.asset) Message(value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 
 		internal bool awoken;
 		internal bool started;
@@ -154,28 +147,11 @@ namespace UnityEngine
 			for (Type t = GetType(); t != null; t = t.BaseType)
 			{
 				MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (m != null)
-				{
-					Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, null));
-					co.methodName = methodName;
-					return co;
-				}
+				if (m != null) return StartCoroutine((IEnumerator)m.Invoke(this, null));
 			}
 			return null;
 		}
 
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine co in Scene.coroutines) if (co.owner == this && co.methodName == methodName) co.done = true;
-		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in Scene.coroutines) if (co.owner == this) co.done = true;
-		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -80,35 +80,31 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	// コルーチン：最初の yield まではすぐ走り、null は次のフレーム、WaitForSeconds はシミュレーション時間で待つ
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
-		internal string methodName;
 		internal bool done;
 		internal int startFrame;
-		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		readonly IEnumerator routine;
 		float waitUntil;
-		Coroutine waitFor;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			stack.Push(routine);
+			this.routine = routine;
 		}
 
 		internal void Resume()
 		{
 			if (done || owner == null) { done = true; return; }
-			if (Time.time + 1e-4f < waitUntil || (waitFor != null && !waitFor.done)) return;
+			if (Time.time + 1e-4f < waitUntil) return;
 			Step();
 		}
 
@@ -116,30 +112,16 @@ namespace UnityEngine
 		{
 			startFrame = Scene.frame;
 			waitUntil = 0;
-			waitFor = null;
-			while (!done && stack.Count > 0)
+			try
 			{
-				IEnumerator top = stack.Peek();
-				bool more;
-				try
-				{
-					more = top.MoveNext();
-				}
-				catch (Exception e)
-				{
-					Debug.LogException(e);
-					done = true;
-					return;
-				}
-				if (owner == null) { done = true; return; }
-				if (!more) { stack.Pop(); continue; }
-				object current = top.Current;
-				if (current is IEnumerator nested) { stack.Push(nested); continue; }
-				if (current is WaitForSeconds wait) waitUntil = Time.time + wait.seconds;
-				else if (current is Coroutine other) waitFor = other;
-				return;
+				done = !routine.MoveNext() || owner == null;
 			}
-			done = true;
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+				done = true;
+			}
+			if (!done && routine.Current is WaitForSeconds wait) waitUntil = Time.time + wait.seconds;
 		}
 	}
 
