@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,32 +7,13 @@ public class ClearAndPopupTests : GameTest
 	const string Clear = "Layout_Clear(Clone)/";
 	static readonly string[] Buttons = { "True/ToTitleButton", "True/ToReviewButton", "Nomal/ToTopButton", "Nomal/ToTansakuButton", "Nomal/ToReviewButton" };
 
-	// Story1 を見終えたセーブで、続きから玄関に入る
-	void ContinueAtEntry()
-	{
-		FlagModel.SetFlag(FlagModel.Key.Story1, true);
-		Start();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(0.1f);
-	}
-
-	string Tapped(string path)
-	{
-		TextWriter before = Console.Out;
-		var output = new StringWriter();
-		Console.SetOut(output);
-		try { Tap(path); }
-		finally { Console.SetOut(before); }
-		return output.ToString().Trim();
-	}
-
 	float ButtonY(string button) { return Obj(Clear + button).transform.localPosition.y; }
 
 	[Fact]
 	public void Job28_ClearScreenButtonsComeInAfterFourSeconds()
 	{
 		ContinueAtEntry();
-		Tap("Layout_Game(Clone)/ToClearButton");
+		Tap(Game + "ToClearButton");
 		Assert.True(Shown(Clear + "True"));
 		Assert.False(Shown(Clear + "Nomal"));
 		Assert.All(Buttons, b => Assert.Equal(-800f, ButtonY(b)));
@@ -42,28 +21,24 @@ public class ClearAndPopupTests : GameTest
 		Assert.All(Buttons, b => Assert.Equal(-800f, ButtonY(b)));
 		Wait(0.3f);
 		Assert.All(Buttons, b => Assert.Equal(-415f, ButtonY(b)));
-		Assert.True(Obj(Clear + "True/ToTitleButton").GetComponent<SpriteRenderer>().color.a < 0.5f);
+		Assert.True(Alpha(Clear + "True/ToTitleButton") < 0.5f);
 		Wait(1f);
-		Assert.All(Buttons, b => Assert.Equal(1f, Obj(Clear + b).GetComponent<SpriteRenderer>().color.a));
-		Assert.Equal(0f, Obj(Clear + "WhiteBG").GetComponent<SpriteRenderer>().color.a);
+		Assert.All(Buttons, b => Assert.Equal(1f, Alpha(Clear + b)));
+		Assert.Equal(0f, Alpha(Clear + "WhiteBG"));
 
 		Assert.Equal("OpenURL https://play.google.com/store/apps/details?id=" + Application.identifier, Tapped(Clear + "True/ToReviewButton"));
 		Tap(Clear + "True/ToTitleButton");
-		Assert.Equal(new[] { "Layout_Title(Clone)" }, root.transform.Cast<Transform>().Select(t => t.name));
+		Assert.Equal(new[] { "Layout_Title(Clone)" }, Children(root));
 	}
 
 	[Fact]
 	public void Job28_Story8EndsOnTheNormalClear()
 	{
 		ContinueAtEntry();
-		Tap("Layout_Game(Clone)/Debug");
+		Tap(Game + "Debug");
 		Tap("DebugRoom(Clone)/Button1");
 		Wait(0.4f);
-		for (int i = 0; i < StorySetting.storySetting["Story8"].Length; i++)
-		{
-			Tap("Story(Clone)/ClickTarget");
-			Tap("Story(Clone)/ClickTarget");
-		}
+		NextLines(StorySetting.storySetting["Story8"].Length);
 		Wait(2.1f);
 		Assert.Null(Obj("Story(Clone)"));
 		Assert.True(Shown(Clear + "Nomal"));

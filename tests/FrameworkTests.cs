@@ -18,8 +18,6 @@ public class FrameworkTests : GameTest
 
 	static int Frames(float since) { return (int)Math.Round((Time.time - since) * 60); }
 
-	static string[] Children(GameObject go) { return go.transform.Cast<Transform>().Select(t => t.name).ToArray(); }
-
 	[Fact]
 	public void L3_TasksOfOneNameRunInTurnOthersTogetherAndClearDropsAll()
 	{
@@ -70,18 +68,18 @@ public class FrameworkTests : GameTest
 		Start();
 		Tap("Layout_Title(Clone)/Start1");
 		Wait(0.5f);
-		Tap("Layout_Game(Clone)/tetu");
-		Tap("Layout_Game(Clone)/tuto2");
+		Tap(Game + "tetu");
+		Tap(Game + "tuto2");
 		Assert.True(Shown("Story(Clone)"));
 		Assert.True(Shown("Popup_ItemGet(Clone)"));
 		Assert.True(Shown("Popup_TutoRial2(Clone)"));
 
-		Tap("Layout_Game(Clone)/Debug");
+		Tap(Game + "Debug");
 		Assert.Equal(new[] { "DebugRoom(Clone)" }, Children(root));
 		Tap("DebugRoom(Clone)/Button2");
 		Wait(0.5f);
-		Tap("Layout_Game(Clone)/tetu");
-		Tap("Layout_Game(Clone)/tuto2");
+		Tap(Game + "tetu");
+		Tap(Game + "tuto2");
 		Assert.True(Shown("Popup_ItemGet(Clone)"));
 		Assert.True(Shown("Popup_TutoRial2(Clone)"));
 		Assert.Equal(new[] { "Tetsunobou1", "Tetsunobou1" }, ItemModel.GetItemBag().Take(2));
@@ -165,12 +163,8 @@ public class FrameworkTests : GameTest
 	[Fact]
 	public void Job32_PopupAnimationControllerViewsAndHidesTheRoomsCloseUp()
 	{
-		const string room = "Layout_Game(Clone)/RoomParent/Corridor5(Clone)/";
 		FlagModel.SetFlag(FlagModel.Key.Story1, true);
-		UserData.SetRoomName("Corridor5");
-		Start();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(0.1f);
+		string room = Continue("Corridor5");
 		Tap(room + "doorColider");
 		Assert.True(Shown(room + "Extention/ExtentionForImaDoor"));
 		Assert.True(PopupAnimationController.extentionOpenFlag);

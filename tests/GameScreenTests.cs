@@ -1,28 +1,11 @@
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class GameScreenTests : GameTest
 {
-	const string Game = "Layout_Game(Clone)/";
-	const string Rooms = Game + "RoomParent/";
 	const string Popup = "Popup_ItemGet(Clone)/";
 
-	// セーブした部屋とバッグで起動し、タイトルの「続きから」で入る
-	void Continue(string room, params string[] bag)
-	{
-		UserData.SetRoomName(room);
-		for (int i = 0; i < bag.Length; i++) UserData.SetItemBagItem(i, bag[i]);
-		Start();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(0.5f);
-	}
-
-	void Bag(int slot) { Tap(Game + "ItemBag/Coliders/item" + slot); }
-
 	bool[] Row(string path) { return Enumerable.Range(0, 5).Select(i => Shown(Game + path + i)).ToArray(); }
-
-	static string Sprite(GameObject go) { return go.GetComponent<SpriteRenderer>().sprite.name; }
 
 	[Fact]
 	public void Job11_EnterAtTheSavedRoomWithHeaderAndBag()
@@ -35,28 +18,27 @@ public class GameScreenTests : GameTest
 		Assert.Equal("3", Text(Game + "Header/ForComplete/CoinNumber"));
 		Assert.Equal("2", Text(Game + "Header/CoinCount/CoinNumber"));
 		Assert.Equal(new[] { true, false, true, false, false }, Row("ItemBag/Item/item"));
-		Assert.Equal("Scenes/MainScene/Layout/Game/Image/Item/get_match", Sprite(Obj(Game + "ItemBag/Item/item2")));
+		Assert.Equal("Scenes/MainScene/Layout/Game/Image/Item/get_match", Sprite(Game + "ItemBag/Item/item2"));
 	}
 
 	[Fact]
 	public void Job12_MoveToTheNextRoomThroughTheFade()
 	{
-		System.Func<string, float> alpha = name => Obj(Rooms + name).GetComponent<SpriteRenderer>().color.a;
 		FlagModel.SetFlag(FlagModel.Key.Story1, true);
 		Continue("");
 		Assert.Equal("玄関", Text(Game + "Header/NowPoint/TextMeshPro"));
 		Tap(Rooms + "Entry(Clone)/Direction/direction_back");
 		Wait(0.1f);
-		Assert.InRange(alpha("BlackOut1"), 0.3f, 0.7f);
+		Assert.InRange(Alpha(Rooms + "BlackOut1"), 0.3f, 0.7f);
 		Assert.NotNull(Obj(Rooms + "Entry(Clone)"));
 		Wait(0.15f);
 		Assert.Null(Obj(Rooms + "Entry(Clone)"));
-		Assert.Equal(0, alpha("BlackOut1"));
-		Assert.InRange(alpha("BlackOut2"), 0.5f, 1f);
+		Assert.Equal(0, Alpha(Rooms + "BlackOut1"));
+		Assert.InRange(Alpha(Rooms + "BlackOut2"), 0.5f, 1f);
 		Assert.Equal("廊下3", Text(Game + "Header/NowPoint/TextMeshPro"));
 		Assert.Equal("Corridor3", UserData.GetRoomName());
 		Wait(0.3f);
-		Assert.Equal(0, alpha("BlackOut2"));
+		Assert.Equal(0, Alpha(Rooms + "BlackOut2"));
 		Tap(Rooms + "Corridor3(Clone)/Direction/direction_back");
 		Wait(0.5f);
 		Assert.NotNull(Obj(Rooms + "Entry(Clone)"));
@@ -71,7 +53,7 @@ public class GameScreenTests : GameTest
 		Tap(Rooms + "Corridor3(Clone)/Direction/direction_right");
 		Tap(Rooms + "Corridor3(Clone)/Direction/direction_left");
 		Wait(1f);
-		Assert.Equal(new[] { "BlackOut1", "BlackOut2", "Corridor4(Clone)" }, Obj(Game + "RoomParent").transform.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
+		Assert.Equal(new[] { "BlackOut1", "BlackOut2", "Corridor4(Clone)" }, Children(Obj(Game + "RoomParent")).OrderBy(n => n));
 		Assert.Equal("Corridor4", UserData.GetRoomName());
 	}
 
@@ -84,9 +66,9 @@ public class GameScreenTests : GameTest
 		Assert.Equal(new[] { "Kinoita2", "Tetsunobou1", "", "", "" }, ItemModel.GetItemBag());
 		Assert.Equal("Tetsunobou1", UserData.GetItemBagItem(1));
 		Assert.Equal(new[] { true, true, false, false, false }, Row("ItemBag/Item/item"));
-		Assert.Equal("Scenes/MainScene/Layout/Game/Image/Item/get_ironRod", Sprite(Obj(Game + "ItemBag/Item/item1")));
+		Assert.Equal("Scenes/MainScene/Layout/Game/Image/Item/get_ironRod", Sprite(Game + "ItemBag/Item/item1"));
 		Assert.Equal("鉄の棒", Text(Popup + "ItenName"));
-		Assert.Equal("Scenes/MainScene/Layout/Popup/Image/Item/ironRod", Sprite(Obj(Popup + "ItemImage")));
+		Assert.Equal("Scenes/MainScene/Layout/Popup/Image/Item/ironRod", Sprite(Popup + "ItemImage"));
 	}
 
 	[Fact]
@@ -115,7 +97,7 @@ public class GameScreenTests : GameTest
 		Assert.Null(Obj("Popup_ItemGet(Clone)"));
 		Bag(1);
 		Assert.Equal("丸い木", Text(Popup + "ItenName"));
-		Assert.Equal("中央に穴が開いてるようですよ。", Text(Game + "TapText/TextDetail"));
+		Assert.Equal("中央に穴が開いてるようですよ。", Line());
 		Assert.Equal("レオーネ", Text(Game + "TapText/CharaName"));
 		Tap(Popup + "button_peke");
 		Assert.Null(Obj("Popup_ItemGet(Clone)"));
@@ -136,7 +118,7 @@ public class GameScreenTests : GameTest
 		Bag(0);
 		Bag(0);
 		Assert.Equal("鉄の棒", Text(Popup + "ItenName"));
-		Assert.Single(root.transform.Cast<Transform>(), t => t.name == "Popup_ItemGet(Clone)");
+		Assert.Single(Children(root), n => n == "Popup_ItemGet(Clone)");
 	}
 
 	[Fact]
@@ -173,7 +155,7 @@ public class GameScreenTests : GameTest
 			Tap(Game + "EscapeGameManager/EventClickTarget");
 			Assert.False(Shown(Game + "TapText"));
 			Tap(Popup + "PopupDiaBuyBase");
-			Assert.Equal("鉄の棒のようですね。", Text(Game + "TapText/TextDetail"));
+			Assert.Equal("鉄の棒のようですね。", Line());
 			Assert.True(Shown(Game + "TapText"));
 			Assert.Equal(new[] { "Tetsunobou1", "Tomegu", "", "", "" }, ItemModel.GetItemBag());
 		}
@@ -182,39 +164,29 @@ public class GameScreenTests : GameTest
 	[Fact]
 	public void Job17_UseTheDoorknobOnTheChildRoomDoor()
 	{
-		const string room = Rooms + "Corridor4(Clone)/";
-		Continue("Corridor4", "Doanobu");
+		string room = Continue("Corridor4", "Doanobu");
 		Tap(room + "doorColider");
-		Bag(0);
-		Tap(room + "Extention/ExtentionChildRoom/doanobuColider");
+		Use(0, room + "Extention/ExtentionChildRoom/doanobuColider");
 		Assert.True(Shown(room + "Extention/ExtentionChildRoom/doanobuAtRoom"));
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseDoanobuFlow));
 		Assert.Equal("", UserData.GetItemBagItem(0));
 		Assert.Equal(new bool[5], Row("ItemBag/Item/item"));
 		Assert.Equal(new bool[5], Row("ItemBag/Selected/item"));
-		Assert.Equal("わぁい！これで入れるよ！", Text(Game + "TapText/TextDetail"));
+		Assert.Equal("わぁい！これで入れるよ！", Line());
 		Tap(room + "doorColider");
 		Wait(0.5f);
 		Assert.NotNull(Obj(Rooms + "ChildRoom(Clone)"));
 	}
 
 	[Fact]
-	public void Job17_TheHoleTakesOnlyTheLadder()
+	public void Job17_AnotherItemOnTheHoleIsNotUsed()
 	{
-		const string room = Rooms + "Corridor1(Clone)/";
-		Continue("Corridor1", "Doanobu", "Hashigo");
-		Bag(0);
-		Tap(room + "Omote/HshigoColider");
-		Assert.Equal("わわっ、深い穴！", Text(Game + "TapText/TextDetail"));
+		string room = Continue("Corridor1", "Doanobu", "Hashigo");
+		Use(0, room + "Omote/HshigoColider");
+		Assert.Equal("わわっ、深い穴！", Line());
 		Assert.Null(Obj(room + "Omote/Hashigo"));
+		Assert.False(FlagModel.GetFlag(FlagModel.Key.UseHashigoFlow));
 		Assert.Equal(new[] { "Doanobu", "Hashigo", "", "", "" }, ItemModel.GetItemBag());
-		Bag(1);
-		Tap(room + "Omote/HshigoColider");
-		Assert.True(Shown(room + "Omote/Hashigo"));
-		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseHashigoFlow));
-		Assert.Equal(new[] { "Doanobu", "", "", "", "" }, ItemModel.GetItemBag());
-		Assert.NotNull(Obj("Story(Clone)"));
-		Assert.Equal("Story3", StoryController.thisStoryID);
 	}
 
 	[Fact]
@@ -227,8 +199,7 @@ public class GameScreenTests : GameTest
 		{
 			UserData.SetRoomName(coins[i].Item1);
 			Restart();
-			Tap("Layout_Title(Clone)/Continue");
-			Wait(0.5f);
+			TapContinue();
 			Tap(Rooms + coins[i].Item1 + "(Clone)/" + coins[i].Item2);
 			Wait(0.5f);
 			Assert.Equal(i + 1, CoinModel.GetCoinCount());
@@ -243,8 +214,7 @@ public class GameScreenTests : GameTest
 		Assert.Equal("0", Text(Game + "Header/ForComplete/CoinNumber"));
 		Assert.True(Shown(Game + "Header/CoinComplete"));
 		Restart();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(0.5f);
+		TapContinue();
 		Assert.Null(Obj("Popup_CoinConplete(Clone)"));
 		Assert.True(Shown(Game + "Header/CoinComplete"));
 		Assert.False(Shown(Game + "Header/ForComplete"));

@@ -13,6 +13,9 @@ using Xunit;
 // 各テストは消したセーブデータと、起動し直したのと同じ static 状態から始まる
 public abstract class GameTest : IDisposable
 {
+	protected const string Game = "Layout_Game(Clone)/";
+	protected const string Rooms = Game + "RoomParent/";
+	protected const string Story = "Story(Clone)/";
 	protected static readonly GameServer Server = StartServer();
 	protected GameObject root;
 
@@ -84,6 +87,81 @@ public abstract class GameTest : IDisposable
 	protected bool Shown(string path) { GameObject go = Obj(path); return go != null && go.activeInHierarchy; }
 
 	protected string Text(string path) { return Obj(path).GetComponents<TextMeshPro>().Single().text; }
+
+	protected string Sprite(string path) { return Obj(path).GetComponent<SpriteRenderer>().sprite.name; }
+
+	protected float Alpha(string path) { return Obj(path).GetComponent<SpriteRenderer>().color.a; }
+
+	protected static string[] Children(GameObject go) { return go.transform.Cast<Transform>().Select(t => t.name).ToArray(); }
+
+	protected static AudioSource Bgm() { return (AudioSource)typeof(L3_Sound).GetField("bgmSource", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+
+	// タップで Console に書かれたもの（OpenURL など）を返す
+	protected string Tapped(string path)
+	{
+		TextWriter before = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(output);
+		try { Tap(path); }
+		finally { Console.SetOut(before); }
+		return output.ToString().Trim();
+	}
+
+	// タイトルの「続きから」でゲームに入る
+	protected void TapContinue()
+	{
+		Tap("Layout_Title(Clone)/Continue");
+		Wait(1);
+	}
+
+	// 保存した部屋とバッグで起動して「続きから」で入り、部屋のパスを返す
+	protected string Continue(string room, params string[] items)
+	{
+		UserData.SetRoomName(room);
+		for (int i = 0; i < items.Length; i++) UserData.SetItemBagItem(i, items[i]);
+		Start();
+		TapContinue();
+		return Rooms + room + "(Clone)/";
+	}
+
+	// Story1 を見終えたセーブで、続きから玄関に入る
+	protected void ContinueAtEntry()
+	{
+		FlagModel.SetFlag(FlagModel.Key.Story1, true);
+		Continue("");
+	}
+
+	// 会話をタップで最後まで送る
+	protected virtual void Talk()
+	{
+		while (Shown(Game + "EscapeGameManager/EventClickTarget")) Tap(Game + "EscapeGameManager/EventClickTarget");
+	}
+
+	protected string Line() { return Text(Game + "TapText/TextDetail"); }
+
+	protected void Taps(string path, int count)
+	{
+		for (int i = 0; i < count; i++) Tap(path);
+	}
+
+	protected void Bag(int slot) { Tap(Game + "ItemBag/Coliders/item" + slot); }
+
+	// バッグの品を選んで、path に使う
+	protected void Use(int slot, string path)
+	{
+		Bag(slot);
+		Tap(path);
+	}
+
+	// 物語の打ち込み中の行を一度のタップで全部出し、次のタップで次の行へ
+	protected void NextLines(int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			Tap(Story + "ClickTarget");
+			Tap(Story + "ClickTarget");
+		}
+	}
 
 	public void Dispose() { UnityEngine.Object.Destroy(root); }
 }

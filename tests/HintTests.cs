@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using GameServerStub;
 using Store;
-using UnityEngine;
 using Xunit;
 
 public class HintTests : GameTest
@@ -16,7 +15,7 @@ public class HintTests : GameTest
 	{
 		Start();
 		Tap("Layout_Title(Clone)/" + start);
-		Tap("Layout_Game(Clone)/Header/Hint_Button");
+		Tap(Game + "Header/Hint_Button");
 		Wait(1);
 	}
 
@@ -26,7 +25,7 @@ public class HintTests : GameTest
 		Wait(1.5f);
 	}
 
-	string Listed() { return string.Join(",", Obj(List.TrimEnd('/')).transform.Cast<Transform>().Select(t => t.name)); }
+	string Listed() { return string.Join(",", Children(Obj(List.TrimEnd('/')))); }
 
 	bool Priced(int id) { return Shown(List + "Hint" + id + "/HintUnit/HintUnitCoinBase"); }
 
@@ -197,8 +196,7 @@ public class HintTests : GameTest
 
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.Url);
 			Restart();
-			Tap("Layout_Title(Clone)/Continue");
-			Wait(1);
+			TapContinue();
 			Assert.Equal(1, GentlmanStone.stoneCount);
 			Assert.Empty(Billing.GetUnconsumedPurchases());
 		}
@@ -209,7 +207,7 @@ public class HintTests : GameTest
 		Restart();
 		Tap("Layout_Title(Clone)/Continue");
 		Assert.Equal(1, GentlmanStone.stoneCount);
-		Tap("Layout_Game(Clone)/Header/Hint_Button");
+		Tap(Game + "Header/Hint_Button");
 		Wait(1);
 		Assert.False(Shown(Hint + "AllOpenHint"));
 		Assert.False(Priced(1));
@@ -259,18 +257,18 @@ public class HintTests : GameTest
 		Assert.False(Ads.BannerShown);
 		Tap("Layout_Title(Clone)/Start1");
 		Assert.True(Ads.BannerShown);
-		Tap("Layout_Game(Clone)/Debug");
+		Tap(Game + "Debug");
 		Tap("DebugRoom(Clone)/Button3");
 		Assert.True(Ads.BannerShown);
 		Tap("DebugRoom(Clone)/Button1");
 		Assert.False(Ads.BannerShown);
 		Tap("DebugRoom(Clone)/Button2");
 		Assert.True(Ads.BannerShown);
-		Tap("Layout_Game(Clone)/Debug");
+		Tap(Game + "Debug");
 		Tap("DebugRoom(Clone)/Button5");
 		Assert.False(Ads.BannerShown);
 		Tap("DebugRoom(Clone)/Button2");
-		Tap("Layout_Game(Clone)/ToClearButton");
+		Tap(Game + "ToClearButton");
 		Assert.False(Ads.BannerShown);
 		Wait(7);
 		Assert.True(Ads.BannerShown);

@@ -4,17 +4,6 @@ using Xunit;
 
 public class RoomsATests : GameTest
 {
-	const string Game = "Layout_Game(Clone)/";
-	const string Rooms = Game + "RoomParent/";
-
-	void Continue(string room)
-	{
-		UserData.SetRoomName(room);
-		Start();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(1);
-	}
-
 	void Go(string path)
 	{
 		Tap(path);
@@ -27,7 +16,7 @@ public class RoomsATests : GameTest
 		for (int i = 0; i < 200 && Obj("Story(Clone)") != null; i++)
 		{
 			Wait(0.5f);
-			if (Shown("Story(Clone)/ClickTarget")) UnityHost.Tap(Obj("Story(Clone)/ClickTarget"));
+			if (Shown(Story + "ClickTarget")) UnityHost.Tap(Obj(Story + "ClickTarget"));
 		}
 		Assert.Null(Obj("Story(Clone)"));
 	}
@@ -87,8 +76,7 @@ public class RoomsATests : GameTest
 	public void Job18_Corridor1_HashigoOverTheHole_OpensWayToFujinRoom()
 	{
 		string room = Rooms + "Corridor1(Clone)/Omote/";
-		UserData.SetItemBagItem(0, "Hashigo");
-		Continue("Corridor1");
+		Continue("Corridor1", "Hashigo");
 		Assert.Equal("廊下1", Text(Game + "Header/NowPoint/TextMeshPro"));
 		Assert.False(Shown(room + "ropeFlow"));
 		Tap(room + "HshigoColider");
@@ -98,8 +86,7 @@ public class RoomsATests : GameTest
 		Tap(room + "KaigaColider");
 		Assert.False(Shown(Game + "TapText"));
 
-		Tap(Game + "ItemBag/Coliders/item0");
-		Tap(room + "HshigoColider");
+		Use(0, room + "HshigoColider");
 		Assert.True(Shown(room + "Hashigo"));
 		Assert.Equal(string.Empty, UserData.GetItemBagItem(0));
 		Assert.False(Shown(Game + "ItemBag/Item/item0"));
@@ -120,13 +107,11 @@ public class RoomsATests : GameTest
 		string c1 = Rooms + "Corridor1(Clone)/Omote/", cellar = Rooms + "WineCellar(Clone)/";
 		FlagModel.SetFlag(FlagModel.Key.UseHashigoFlow, true);
 		FlagModel2.SetFlag(FlagModel2.Key.StartFlag, true);
-		UserData.SetItemBagItem(0, "rope");
-		Continue("Corridor1");
+		Continue("Corridor1", "rope");
 		Tap(c1 + "HshigoColider");
 		Assert.Equal("この下…ワインセラーのようね", ReadText()[0]);
 		Assert.True(FlagModel2.GetFlag(FlagModel2.Key.TapText1));
-		Tap(Game + "ItemBag/Coliders/item0");
-		Tap(c1 + "HshigoColider");
+		Use(0, c1 + "HshigoColider");
 		Assert.True(Shown(c1 + "ropeFlow"));
 		Assert.Equal(string.Empty, UserData.GetItemBagItem(0));
 		Assert.True(FlagModel2.GetFlag(FlagModel2.Key.UseRopeFlow));
@@ -168,8 +153,7 @@ public class RoomsATests : GameTest
 	public void Job18_Corridor2_Kagi1OpensTheLivingDoor()
 	{
 		string room = Rooms + "Corridor2(Clone)/", ext = room + "Extention/ExtentionForImaDoor";
-		UserData.SetItemBagItem(0, "Kagi1");
-		Continue("Corridor2");
+		Continue("Corridor2", "Kagi1");
 		Tap(room + "Extention/ExtentionForImaDoor/peke");
 		Wait(0.5f);
 		Assert.False(Shown(ext));
@@ -178,8 +162,7 @@ public class RoomsATests : GameTest
 		Tap(ext + "/doorColiderForIma");
 		Assert.Equal(new[] { "んぅ、鍵がかかってて開かない……。" }, ReadText());
 
-		Tap(Game + "ItemBag/Coliders/item0");
-		Tap(ext + "/doorColiderForIma");
+		Use(0, ext + "/doorColiderForIma");
 		Assert.Equal(string.Empty, UserData.GetItemBagItem(0));
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseKagi1Flow));
 		Assert.Equal("開いた！\n鍵が開いたよ、レオーネ！", ReadText()[0]);

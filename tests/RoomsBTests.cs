@@ -3,56 +3,23 @@ using Xunit;
 
 public class RoomsBTests : GameTest
 {
-	const string G = "Layout_Game(Clone)/";
-
-	// 保存した部屋・バッグ・フラグから「続きから」で入り、部屋のパスを返す
-	string Enter(string room, string[] items, params FlagModel.Key[] flags)
-	{
-		UserData.SetRoomName(room);
-		for (int i = 0; i < items.Length; i++) UserData.SetItemBagItem(i, items[i]);
-		foreach (FlagModel.Key key in flags) FlagModel.SetFlag(key, true);
-		Start();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(1);
-		return G + "RoomParent/" + room + "(Clone)/";
-	}
-
-	// 会話をタップで最後まで送る
-	void Talk()
-	{
-		while (Shown(G + "EscapeGameManager/EventClickTarget")) Tap(G + "EscapeGameManager/EventClickTarget");
-	}
-
-	void Taps(string path, int count)
-	{
-		for (int i = 0; i < count; i++) Tap(path);
-	}
-
-	void Use(int slot, string path)
-	{
-		Tap(G + "ItemBag/Coliders/item" + slot);
-		Tap(path);
-	}
-
-	string Line() { return Text(G + "TapText/TextDetail"); }
-
 	void AssertRoom(string room)
 	{
 		Wait(0.5f);
-		Assert.NotNull(Obj(G + "RoomParent/" + room + "(Clone)"));
+		Assert.NotNull(Obj(Rooms + room + "(Clone)"));
 		Assert.Equal(room, UserData.GetRoomName());
 	}
 
 	[Fact]
 	public void Job18_Corridor2ClosetPadlock1725OpensTheDoorToTheLadder()
 	{
-		string r = Enter("Corridor2_Closet", new[] { "TetsunoTsumami" });
+		string r = Continue("Corridor2_Closet", "TetsunoTsumami");
 		string n = r + "Extention/ExtentionNankin/";
 		Tap(r + "Door/CloseDoor/nannkinn");
 		Use(0, n + "tsumami");
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseTetsunoTsumamiFlow));
 		Assert.Equal("", UserData.GetItemBagItem(0));
-		Assert.Equal("Scenes/MainScene/Layout/Game/Room/Corridor2_Closet/Image/Nankin2", Obj(r + "Extention/ExtentionNankin").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/Corridor2_Closet/Image/Nankin2", Sprite(r + "Extention/ExtentionNankin"));
 		Talk();
 		Taps(n + "NumberButtonColider/1", 1); Taps(n + "NumberButtonColider/2", 7); Taps(n + "NumberButtonColider/3", 2); Taps(n + "NumberButtonColider/4", 4);
 		Assert.Equal("4", Text(n + "Number/4"));
@@ -80,7 +47,7 @@ public class RoomsBTests : GameTest
 	[Fact]
 	public void Job18_Corridor3IronRodBaruOnTheWallBlueBallAndKey3ToTheLoft()
 	{
-		string r = Enter("Corridor3", new[] { "baru", "key3" });
+		string r = Continue("Corridor3", "baru", "key3");
 		Tap(r + "Cabinet");
 		Tap(r + "Extention/ExtentionCabinet/ironRod");
 		Assert.Equal("Tetsunobou1", UserData.GetItemBagItem(2));
@@ -113,7 +80,7 @@ public class RoomsBTests : GameTest
 		Talk();
 		Tap(r + "Extention/ExtentionLastDoor/lastColider");
 		AssertRoom("Loft");
-		Assert.False(Shown(G + "RoomParent/Loft(Clone)/Direction/direction_back"));
+		Assert.False(Shown(Rooms + "Loft(Clone)/Direction/direction_back"));
 		Wait(2);
 		Assert.NotNull(Obj("Story(Clone)"));
 		Assert.True(FlagModel3.GetFlag(FlagModel3.Key.FlowClear));
@@ -123,7 +90,7 @@ public class RoomsBTests : GameTest
 	[Fact]
 	public void Job18_Corridor4RoundWoodScissorsOnTheStudyStringAndFallingPicture()
 	{
-		string r = Enter("Corridor4", new[] { "Hasami" });
+		string r = Continue("Corridor4", "Hasami");
 		Tap(r + "doorknob");
 		Assert.Equal("Maruiki", UserData.GetItemBagItem(1));
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.GetRoundWoodFlow));
@@ -132,7 +99,7 @@ public class RoomsBTests : GameTest
 		Tap(r + "WallPicture1");
 		Wait(1);
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.FallWallPicture));
-		Assert.Equal(0f, Obj(r + "WallPicture1").GetComponent<SpriteRenderer>().color.a);
+		Assert.Equal(0f, Alpha(r + "WallPicture1"));
 		Assert.Equal("わわっ！", Line());
 		Talk();
 		Tap(r + "syosaiDoorColider");
@@ -151,7 +118,7 @@ public class RoomsBTests : GameTest
 	[Fact]
 	public void Job18_Corridor5Key2OpensTheHostRoom()
 	{
-		string r = Enter("Corridor5", new[] { "key2" });
+		string r = Continue("Corridor5", "key2");
 		Tap(r + "doorColider");
 		Tap(r + "Extention/ExtentionForImaDoor/extentionDoorColider");
 		Assert.Equal("鍵がかかっていて開かない……。", Line());
@@ -163,19 +130,19 @@ public class RoomsBTests : GameTest
 		Tap(r + "Extention/ExtentionForImaDoor/peke");
 		Tap(r + "doorColider");
 		AssertRoom("HostRoom");
-		Assert.Equal("主人の部屋", Text(G + "Header/NowPoint/TextMeshPro"));
+		Assert.Equal("主人の部屋", Text(Game + "Header/NowPoint/TextMeshPro"));
 	}
 
 	[Fact]
 	public void Job18_Corridor5ReveaseBaruPickedUp()
 	{
-		string r = Enter("Corridor5_Revease", new string[0]);
+		string r = Continue("Corridor5_Revease");
 		Tap(r + "baru");
 		Assert.Equal("baru", UserData.GetItemBagItem(0));
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.GetBaru));
 		Assert.False(Shown(r + "baru"));
 		Assert.Equal("床にバールが落ちてる！", Line());
-		Assert.Equal("Scenes/MainScene/Layout/Game/Image/TapText/Mary/odoroki", Obj(G + "TapText/CharaImage").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Game/Image/TapText/Mary/odoroki", Sprite(Game + "TapText/CharaImage"));
 		Talk();
 		Tap(r + "Direction/direction_left");
 		AssertRoom("Corridor4");
@@ -186,9 +153,10 @@ public class RoomsBTests : GameTest
 	{
 		FlagModel2.SetFlag(FlagModel2.Key.StartFlag, true);
 		FlagModel2.SetFlag(FlagModel2.Key.ShinbunshiFrow, true);
-		string r = Enter("Loft", new string[0], FlagModel.Key.Story8);
+		FlagModel.SetFlag(FlagModel.Key.Story8, true);
+		string r = Continue("Loft");
 		Assert.Equal("マリー…幸せに…", Line());
-		Assert.Null(Obj(G + "TapText/CharaImage").GetComponent<SpriteRenderer>().sprite);
+		Assert.Null(Obj(Game + "TapText/CharaImage").GetComponent<SpriteRenderer>().sprite);
 		Talk();
 		Tap(r + "Nawa");
 		Assert.Equal("rope", UserData.GetItemBagItem(0));

@@ -1,48 +1,20 @@
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class RoomsCTests : GameTest
 {
-	const string G = "Layout_Game(Clone)/";
-
-	// 保存済みの部屋・フラグ・バッグから「続きから」で入る
-	void Enter(string room, string[] items, params FlagModel.Key[] flags)
-	{
-		UserData.SetRoomName(room);
-		foreach (FlagModel.Key key in flags) FlagModel.SetFlag(key, true);
-		for (int i = 0; i < items.Length; i++) UserData.SetItemBagItem(i, items[i]);
-		Start();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(1);
-	}
-
 	// 会話をタップで最後まで送り、出ていれば入手ポップアップを閉じる
-	void Talk()
+	protected override void Talk()
 	{
-		while (Shown(G + "EscapeGameManager/EventClickTarget")) Tap(G + "EscapeGameManager/EventClickTarget");
+		base.Talk();
 		if (Shown("Popup_ItemGet(Clone)")) Tap("Popup_ItemGet(Clone)/button_peke");
 	}
-
-	void Taps(string path, int count)
-	{
-		for (int i = 0; i < count; i++) Tap(path);
-	}
-
-	void Use(int slot, string path)
-	{
-		Tap(G + "ItemBag/Coliders/item" + slot);
-		Tap(path);
-		Talk();
-	}
-
-	string Line() { return Text(G + "TapText/TextDetail"); }
 
 	[Fact]
 	public void Job18_ChildRoomBirdBoxAndDrawer()
 	{
-		Enter("ChildRoom", new[] { "nejimaki" }, FlagModel.Key.Story2);
-		string room = G + "RoomParent/ChildRoom(Clone)/", bird = room + "Extention/BirdNazo", ex = room + "Extention/NejimakiTansuEX/";
+		FlagModel.SetFlag(FlagModel.Key.Story2, true);
+		string room = Continue("ChildRoom", "nejimaki"), bird = room + "Extention/BirdNazo", ex = room + "Extention/NejimakiTansuEX/";
 		Tap(room + "Box");
 		Tap(bird);
 		Assert.Equal("この箱、開かないよ～", Line());
@@ -68,7 +40,7 @@ public class RoomsCTests : GameTest
 		Tap(room + "HasamiColider");
 		Tap(room + "Extention/NejimakiTansu/TansuColider");
 		Wait(0.5f);
-		Use(0, ex + "TansuColider");
+		Use(0, ex + "TansuColider"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseNejimakiFlow));
 		Assert.DoesNotContain("nejimaki", ItemModel.GetItemBag());
 		foreach (string arrow in new[] { "left", "right", "right", "left", "right" }) Tap(ex + arrow);
@@ -87,16 +59,16 @@ public class RoomsCTests : GameTest
 	[Fact]
 	public void Job18_StudyWallBox134()
 	{
-		Enter("Study", new[] { "Kinoita1" }, FlagModel.Key.UseHasamiFlow);
-		string room = G + "RoomParent/Study(Clone)/", hako = room + "Extention/ExtentionHako/";
+		FlagModel.SetFlag(FlagModel.Key.UseHasamiFlow, true);
+		string room = Continue("Study", "Kinoita1"), hako = room + "Extention/ExtentionHako/";
 		Tap(room + "earth/erathClose");
 		Assert.True(Shown(room + "earth/erathOpen"));
 		Tap(room + "earth/erathOpen/borad");
 		Talk();
 		Assert.Equal(new[] { "Kinoita1", "Kinoita2" }, ItemModel.GetItemBag().Take(2));
 		Tap(room + "hakoColider");
-		Use(0, hako + "boardColider");
-		Use(1, hako + "boardColider");
+		Use(0, hako + "boardColider"); Talk();
+		Use(1, hako + "boardColider"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseRedBoardFlow) && FlagModel.GetFlag(FlagModel.Key.UseBlueBoardFlow));
 		Assert.DoesNotContain("Kinoita2", ItemModel.GetItemBag());
 		Assert.True(Shown(hako + "OK"));
@@ -126,18 +98,17 @@ public class RoomsCTests : GameTest
 	[Fact]
 	public void Job18_LivingFireScreenAndRustyBox()
 	{
-		Enter("Living", new[] { "ShirokijinoNuno", "Aburasashi2" });
-		string room = G + "RoomParent/Living(Clone)/", screen = room + "Extention/ExtentionScreen/", box = room + "Extention/ExtentionSmallBox/";
+		string room = Continue("Living", "ShirokijinoNuno", "Aburasashi2"), screen = room + "Extention/ExtentionScreen/", box = room + "Extention/ExtentionSmallBox/";
 		Tap(room + "cushion/cushion1");
 		Wait(0.2f);
 		Tap(room + "marchFrow");
 		Talk();
 		Assert.Equal("match", ItemModel.GetItemBag()[2]);
 		Tap(room + "ExtentionColider");
-		Use(0, screen + "screenColider");
+		Use(0, screen + "screenColider"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseWhiteClothFlow));
 		Assert.True(Shown(room + "Screen/cloth"));
-		Use(2, screen + "fireColider");
+		Use(2, screen + "fireColider"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseMatchFlow) && FlagModel.GetFlag(FlagModel.Key.FireFlow));
 		Assert.True(Shown(room + "FireplaceAnime"));
 		Assert.True(Shown(room + "Screen/fireScreen"));
@@ -150,7 +121,7 @@ public class RoomsCTests : GameTest
 		Tap(box + "sabiColider");
 		Assert.Equal("ねえ、すっごくかたくて……開かないよ。", Line());
 		Talk();
-		Use(1, box + "sabiColider");
+		Use(1, box + "sabiColider"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.OpenSmallBoxFlow));
 		Assert.False(Shown(box + "smallBoxSabi"));
 		Tap(box + "sabiColider");
@@ -164,13 +135,13 @@ public class RoomsCTests : GameTest
 	[Fact]
 	public void Job18_FujinRoomRingBox3568()
 	{
-		Enter("FujinRoom", new[] { "redRing", "blueRing" }, FlagModel.Key.Story4);
-		string room = G + "RoomParent/FujinRoom(Clone)/", box = room + "Extention/ExtentionRingBox/";
+		FlagModel.SetFlag(FlagModel.Key.Story4, true);
+		string room = Continue("FujinRoom", "redRing", "blueRing"), box = room + "Extention/ExtentionRingBox/";
 		Tap(room + "TanaColider");
 		Tap(room + "Extention/ExtentionTana/ringColider");
 		Wait(0.5f);
-		Use(0, box + "Colider");
-		Use(1, box + "Colider");
+		Use(0, box + "Colider"); Talk();
+		Use(1, box + "Colider"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseRedFlow) && FlagModel.GetFlag(FlagModel.Key.UseBlueFlow));
 		Assert.True(Shown(box + "red") && Shown(box + "blue") && Shown(box + "Resize/OK"));
 		Assert.Equal(new[] { "", "" }, ItemModel.GetItemBag().Take(2));
@@ -188,8 +159,7 @@ public class RoomsCTests : GameTest
 		Assert.True(Shown(box + "JuelBGOpen/key"));
 		// 鍵を取らずに終了して続きから入っても、開いた箱に鍵が残る
 		Restart();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(1);
+		TapContinue();
 		Tap(room + "TanaColider");
 		Tap(room + "Extention/ExtentionTana/ringColider");
 		Wait(0.5f);
@@ -203,22 +173,22 @@ public class RoomsCTests : GameTest
 	[Fact]
 	public void Job18_HostRoomDiaryAndSafeNagagutsu()
 	{
-		Enter("HostRoom", new[] { "redBall", "blueBall" }, FlagModel.Key.Story5);
-		string room = G + "RoomParent/HostRoom(Clone)/", diary = room + "Extention/ExtentionDiarly", kinko = room + "Extention/ExtentionKinko";
+		FlagModel.SetFlag(FlagModel.Key.Story5, true);
+		string room = Continue("HostRoom", "redBall", "blueBall"), diary = room + "Extention/ExtentionDiarly", kinko = room + "Extention/ExtentionKinko";
 		Tap(room + "diaryColider");
 		Talk();
 		Tap(diary + "/Direction/direction_right");
-		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary2", Obj(diary).GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary2", Sprite(diary));
 		Assert.Equal("あ、私が知ってる本ばっかりだ！", Line());
 		Talk();
 		for (int i = 0; i < 4; i++) { Tap(diary + "/Direction/direction_right"); Talk(); }
-		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary1", Obj(diary).GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary1", Sprite(diary));
 		Tap(diary + "/peke");
 		Wait(0.5f);
 
 		Tap(room + "kinkoColider");
-		Use(0, kinko + "/BallCol");
-		Use(1, kinko + "/BallCol");
+		Use(0, kinko + "/BallCol"); Talk();
+		Use(1, kinko + "/BallCol"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseRedBallFlow) && FlagModel.GetFlag(FlagModel.Key.UseBlueBallFlow));
 		Assert.False(Shown(kinko + "/BallCol"));
 		Assert.True(Shown(kinko + "/Coliders") && Shown(kinko + "/OK"));
@@ -239,7 +209,7 @@ public class RoomsCTests : GameTest
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.SolutionKinkoFlow));
 		Assert.False(Shown(kinko + "/Coliders") || Shown(kinko + "/OK"));
 		Tap(kinko);
-		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/kinkoOpen", Obj(kinko).GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/kinkoOpen", Sprite(kinko));
 		Assert.False(Shown(kinko + "/string"));
 		Tap(kinko + "/key3");
 		Talk();

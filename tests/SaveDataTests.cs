@@ -5,14 +5,14 @@ using Xunit;
 
 public class SaveDataTests : GameTest
 {
-	const string Room = "Layout_Game(Clone)/RoomParent/Corridor3(Clone)/";
+	const string Room = Rooms + "Corridor3(Clone)/";
 
 	[Fact]
 	public void Job30_FlagsCoinsBagAndRoomSurviveARestart()
 	{
 		Start();
 		Tap("Layout_Title(Clone)/Start1");
-		Tap("Layout_Game(Clone)/RoomParent/Entry(Clone)/Direction/direction_back");
+		Tap(Rooms + "Entry(Clone)/Direction/direction_back");
 		Wait(1);
 		Tap(Room + "coin");
 		Tap(Room + "Extention/ExtentionCabinet/ironRod");
@@ -26,14 +26,13 @@ public class SaveDataTests : GameTest
 		Assert.True(FlagModel3.GetFlag(FlagModel3.Key.Coin1));
 		Assert.True(CoinFlagModel.GetFlag(CoinFlagModel.Key.AlreadyHint7));
 		Assert.Equal(3, CoinModel.GetCoinCount());
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(1);
+		TapContinue();
 		Assert.False(Shown(Room + "coin"));
 		Assert.False(Shown(Room + "Cabinet/ironRod"));
-		Assert.Equal("3", Text("Layout_Game(Clone)/Header/CoinCount/CoinNumber"));
-		Assert.Equal("3", Text("Layout_Game(Clone)/Header/ForComplete/CoinNumber"));
+		Assert.Equal("3", Text(Game + "Header/CoinCount/CoinNumber"));
+		Assert.Equal("3", Text(Game + "Header/ForComplete/CoinNumber"));
 		Assert.Equal("Tetsunobou1", UserData.GetItemBagItem(0));
-		Assert.True(Shown("Layout_Game(Clone)/ItemBag/Item/item0"));
+		Assert.True(Shown(Game + "ItemBag/Item/item0"));
 
 		TextWriter stderr = Console.Error;
 		var log = new StringWriter();

@@ -1,35 +1,8 @@
-using System.Linq;
-using System.Reflection;
-using UnityEngine;
 using Xunit;
 
 public class StoryTests : GameTest
 {
-	const string Game = "Layout_Game(Clone)/";
-	const string Story = "Story(Clone)/";
-
-	// Story1 を見終えたセーブで、続きから玄関に入る
-	void ContinueAtEntry()
-	{
-		FlagModel.SetFlag(FlagModel.Key.Story1, true);
-		Start();
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(0.1f);
-	}
-
-	static AudioSource Bgm() { return (AudioSource)typeof(L3_Sound).GetField("bgmSource", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-
 	static string LineText(string storyID, int line) { return StorySetting.storySetting[storyID][line].data.Split(',')[0]; }
-
-	// 打ち込み中の行を一度のタップで全部出し、次のタップで次の行へ
-	void NextLines(int count)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			Tap(Story + "ClickTarget");
-			Tap(Story + "ClickTarget");
-		}
-	}
 
 	[Fact]
 	public void Job16_TextEventShowsLinesAndHidesAfterTheLast()
@@ -37,13 +10,13 @@ public class StoryTests : GameTest
 		ContinueAtEntry();
 		Tap(Game + "tuto1");
 		Assert.True(Shown(Game + "TapText"));
-		Assert.Equal("一体はここはどこだというの", Text(Game + "TapText/TextDetail"));
+		Assert.Equal("一体はここはどこだというの", Line());
 		Assert.Equal("マリー", Text(Game + "TapText/CharaName"));
-		Assert.Equal("Scenes/MainScene/Layout/Game/Image/TapText/Mary/hohoemi", Obj(Game + "TapText/CharaImage").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Game/Image/TapText/Mary/hohoemi", Sprite(Game + "TapText/CharaImage"));
 
 		Tap(Game + "EscapeGameManager/EventClickTarget");
-		Assert.Equal("なんてね", Text(Game + "TapText/TextDetail"));
-		Assert.Equal("Scenes/MainScene/Layout/Game/Image/TapText/Mary/warai", Obj(Game + "TapText/CharaImage").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("なんてね", Line());
+		Assert.Equal("Scenes/MainScene/Layout/Game/Image/TapText/Mary/warai", Sprite(Game + "TapText/CharaImage"));
 
 		Tap(Game + "EscapeGameManager/EventClickTarget");
 		Assert.False(Shown(Game + "TapText"));
@@ -73,7 +46,7 @@ public class StoryTests : GameTest
 		Assert.True(Shown(Story + "TapText/TextSubBase/nameSpace"));
 		Wait(0.3f);
 		Assert.True(Shown(Story + "MaryFaseBase"));
-		Assert.Equal("Scenes/MainScene/Layout/Story/Image/Mary/Tere/Mary_Tere", Obj(Story + "MaryFaseBase/charaBase").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Story/Image/Mary/Tere/Mary_Tere", Sprite(Story + "MaryFaseBase/charaBase"));
 		Tap(Story + "ClickTarget");
 
 		NextLines(StorySetting.storySetting["Story1"].Length - 3);
@@ -105,7 +78,7 @@ public class StoryTests : GameTest
 		NextLines(4);
 		Tap(Story + "ClickTarget");
 		Assert.False(Shown(Story + "TapText/TextSubBase/nameSpace"));
-		Assert.Equal("Scenes/MainScene/Layout/Story/Image/BG/BlackBG", Obj(Story + "BG").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Story/Image/BG/BlackBG", Sprite(Story + "BG"));
 		Tap(Story + "ClickTarget");
 		Assert.Equal("Global/Sound/tenshinoyume", Bgm().clip.name);
 		Assert.True(Bgm().isPlaying);
@@ -117,7 +90,7 @@ public class StoryTests : GameTest
 		Assert.Equal("おばあさま", Text(Story + "TapText/TextSubBase/nameSpace/CharaName"));
 		Assert.True(Shown(Story + "MobFaseBase"));
 		Assert.False(Shown(Story + "MaryFaseBase"));
-		Assert.Equal("Scenes/MainScene/Layout/Story/Image/Mob/Obaasan", Obj(Story + "MobFaseBase/charaBase").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Story/Image/Mob/Obaasan", Sprite(Story + "MobFaseBase/charaBase"));
 
 		Tap(Story + "ClickTarget");
 		NextLines(4);
@@ -126,7 +99,7 @@ public class StoryTests : GameTest
 		Assert.True(Shown(Story + "TapText2"));
 		Assert.Equal(LineText("Story11", 16), Text(Story + "TapText2/TextDetail"));
 		Assert.True(Shown(Story + "EventCG"));
-		Assert.Equal("Scenes/MainScene/Layout/Story/Image/BG/Sutiru4", Obj(Story + "EventCG").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Scenes/MainScene/Layout/Story/Image/BG/Sutiru4", Sprite(Story + "EventCG"));
 
 		Tap(Story + "ClickTarget");
 		NextLines(8);
@@ -151,12 +124,11 @@ public class StoryTests : GameTest
 		Assert.Equal("test", StoryController.thisStoryID);
 
 		Tap(Game + "ToClearButton");
-		Assert.Equal(new[] { "Layout_Clear(Clone)" }, Children());
+		Assert.Equal(new[] { "Layout_Clear(Clone)" }, Children(root));
 		Tap("Layout_Clear(Clone)/True/ToTitleButton");
-		Tap("Layout_Title(Clone)/Continue");
-		Wait(0.1f);
+		TapContinue();
 		Tap(Game + "Debug");
-		Assert.Equal(new[] { "DebugRoom(Clone)" }, Children());
+		Assert.Equal(new[] { "DebugRoom(Clone)" }, Children(root));
 	}
 
 	[Fact]
@@ -174,9 +146,7 @@ public class StoryTests : GameTest
 			Assert.Equal(stories[i], StoryController.thisStoryID);
 			Assert.Equal(LineText(stories[i], 0), Text(Story + "TapText/TextDetail"));
 			Tap("DebugRoom(Clone)/Button2");
-			Assert.Equal(new[] { "Layout_Game(Clone)" }, Children());
+			Assert.Equal(new[] { "Layout_Game(Clone)" }, Children(root));
 		}
 	}
-
-	string[] Children() { return root.transform.Cast<Transform>().Select(t => t.name).ToArray(); }
 }

@@ -6,8 +6,6 @@ using Xunit;
 
 public class TitleTests : GameTest
 {
-	static AudioSource Bgm() { return (AudioSource)typeof(L3_Sound).GetField("bgmSource", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-
 	static bool AllMuted()
 	{
 		var se = (List<AudioSource>)typeof(L3_Sound).GetField("seSources", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
