@@ -43,7 +43,6 @@ namespace UnityEngine
 			{
 				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
 			}
-			copy.asset = false;
 			copy.ForEachInTree(g => g.asset = false);
 			Scene.roots.Add(copy);
 			copy.Activated();
