@@ -55,7 +55,7 @@ public static class UserData
 
 	public static void SetItemBagItem(int index, string itemID)
 	{
-		PlayerPrefs.SetString("ItemBagItem" + index, itemID ?? string.Empty);
+		PlayerPrefs.SetString("ItemBagItem" + index, itemID);
 	}
 
 	// 今いる部屋（なければ""）
@@ -66,7 +66,7 @@ public static class UserData
 
 	public static void SetRoomName(string roomName)
 	{
-		PlayerPrefs.SetString("RoomName", roomName ?? string.Empty);
+		PlayerPrefs.SetString("RoomName", roomName);
 	}
 
 	// ギャラリー画像の解放
