@@ -68,6 +68,15 @@ public class HintTests : GameTest
 		Assert.Equal("Hint25", Listed());
 		Assert.False(Shown(Hint + "Direction/direction_right"));
 		Assert.True(Shown(Hint + "Direction/direction_left"));
+
+		Restart();
+		Tap("Layout_Title(Clone)/Continue");
+		Tap(Game + "Header/Hint_Button");
+		Wait(1);
+		Page("right");
+		Page("right");
+		Page("right");
+		Assert.Contains("Hint24", Listed());
 	}
 
 	[Fact]
@@ -135,8 +144,8 @@ public class HintTests : GameTest
 		Assert.Equal("Hint7,Hint8,Hint9,Hint10,Hint11,Hint12", Listed());
 		Tap(List + "Hint9");
 		Tap(Detail + "HintHeader/ToGameButton");
-		Assert.Null(Obj("Layout_HintDetail(Clone)"));
-		Assert.NotNull(Obj(List + "Hint9"));
+		Assert.Null(Obj("Layout_Hint(Clone)"));
+		Assert.NotNull(Obj(Rooms + "Entry(Clone)"));
 	}
 
 	[Fact]

@@ -10,15 +10,18 @@ public class RoomsATests : GameTest
 		Wait(1);
 	}
 
-	// 物語を最後の行まで読み進める
-	void PlayStory()
+	// 物語を最後の行まで読み進め、途中で seen が出ていたかを返す
+	bool PlayStory(string seen = null)
 	{
+		bool wasSeen = false;
 		for (int i = 0; i < 200 && Obj("Story(Clone)") != null; i++)
 		{
 			Wait(0.5f);
+			wasSeen |= seen != null && Shown(seen);
 			if (Shown(Story + "ClickTarget")) UnityHost.Tap(Obj(Story + "ClickTarget"));
 		}
 		Assert.Null(Obj("Story(Clone)"));
+		return wasSeen;
 	}
 
 	// 会話を最後の行まで送り、出ていた台詞を返す
@@ -124,7 +127,7 @@ public class RoomsATests : GameTest
 		Assert.Equal(new[] { "この部屋一体、真っ黒コゲだわ。", "なんて酷い有様なの……。" }, ReadText());
 		Tap(cellar + "Shinbunshi");
 		Assert.Equal("Story10", StoryController.thisStoryID);
-		PlayStory();
+		Assert.True(PlayStory(Story + "WineCellarFire(Clone)"));
 		Assert.True(FlagModel2.GetFlag(FlagModel2.Key.Story10) && FlagModel2.GetFlag(FlagModel2.Key.ShinbunshiFrow));
 		Tap(cellar + "Shinbunshi");
 		Tap(cellar + "doorColider");

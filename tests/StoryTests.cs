@@ -122,6 +122,12 @@ public class StoryTests : GameTest
 		Tap(Game + "ToStoryButton");
 		Assert.True(Shown("Story(Clone)"));
 		Assert.Equal("test", StoryController.thisStoryID);
+		Wait(0.4f);
+		Tap(Story + "ClickTarget");
+		Assert.Equal(LineText("test", 0), Text(Story + "TapText/TextDetail"));
+		Tap(Story + "ClickTarget");
+		Wait(0.5f);
+		Assert.Null(Obj("Story(Clone)"));
 
 		Tap(Game + "ToClearButton");
 		Assert.Equal(new[] { "Layout_Clear(Clone)" }, Children(root));

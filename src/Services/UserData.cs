@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class UserData
 {
-	// フラグ（FlagModel / FlagModel2 / FlagModel3・CoinFlagModel）
+	// フラグ（FlagModel / FlagModel2 / FlagModel3 / CoinFlagModel）
 	public static string GetFlagModelData()
 	{
 		return PlayerPrefs.GetString("FlagModelData", string.Empty);
@@ -34,6 +34,16 @@ public static class UserData
 	public static void SetFlagModelData3(string data)
 	{
 		PlayerPrefs.SetString("FlagModelData3", data);
+	}
+
+	public static string GetCoinFlagModelData()
+	{
+		return PlayerPrefs.GetString("CoinFlagModelData", string.Empty);
+	}
+
+	public static void SetCoinFlagModelData(string data)
+	{
+		PlayerPrefs.SetString("CoinFlagModelData", data);
 	}
 
 	// ヒントコインの枚数

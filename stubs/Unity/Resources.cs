@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Resources
 	{
-		// プレハブのパス → そのルートに付くプロジェクトのスクリプト
+		// プレハブのパス → そのルートに付くプロジェクトのスクリプト（null はスクリプトなし）
 		static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
 		{
 			{ "L3Asset/Layout_Title", "Layout_Title" },
@@ -57,6 +57,7 @@ namespace UnityEngine
 			{ "L3Asset/FujinRoom", "FujinRoomController" },
 			{ "L3Asset/HostRoom", "HostRoomController" },
 			{ "L3Asset/Loft", "LoftController" },
+			{ "Scenes/MainScene/Layout/Story/Image/BG/WineCellarFire", null },
 		};
 
 		// プレハブ以外：フォルダまたはパス → 空のアセットの型
@@ -80,7 +81,7 @@ namespace UnityEngine
 			{
 				if (type != null && !type.IsAssignableFrom(typeof(GameObject))) return null;
 				var prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true, true);
-				prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script)).First(t => t != null));
+				if (script != null) prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script)).First(t => t != null));
 				asset = prefab;
 			}
 			else

@@ -21,7 +21,7 @@ public class Layout_HintDetail : L3_LayoutController
         L3_ClickEvent.SetOnClickEvent
         (
            Find("HintHeader/ToGameButton"),
-           () => L3_LayoutController.ChangeLayout("Layout_Hint")
+           () => L3_LayoutController.ChangeLayout("Layout_Game")
         );
 
         L3_ClickEvent.SetOnClickEvent

@@ -75,7 +75,7 @@ public class CoinFlagModel : MonoBehaviour {
 		}
 		flagList = new List<Key>();
 
-		string stringArray = UserData.GetFlagModelData3 ();
+		string stringArray = UserData.GetCoinFlagModelData ();
 		if (string.IsNullOrEmpty (stringArray)) {
 			isInitialized = true;
 			return;
@@ -120,13 +120,13 @@ public class CoinFlagModel : MonoBehaviour {
 		foreach (Key flag in flagList) {
 			flagArray += (int)flag + ",";
 		}
-		UserData.SetFlagModelData3 (flagArray);
+		UserData.SetCoinFlagModelData (flagArray);
 	}
 
 	public static void AllDelete() {
 		Debug.Log ("とおってはいけない");
 		flagList = new List<Key>();
-		UserData.SetFlagModelData3 (string.Empty);
+		UserData.SetCoinFlagModelData (string.Empty);
 	}
 
 	public static void UnitTest() {

@@ -11,6 +11,7 @@ public class Layout_Game : L3_LayoutController
 		AdController.ShowBanner();
 		TF = transform;
 		Find("EscapeGameManager").GetComponent<EscapeGameManager>().Initialize();
+		secondFlag = FlagModel2.GetFlag(FlagModel2.Key.StartFlag);
 		Find("Header/CoinCount").GetComponent<CoinCountUpdater>().StartUpdate();
 
 		L3_Sound.PlayBGM(Resources.Load("Global/Sound/tw063") as AudioClip, true, 0.4f);

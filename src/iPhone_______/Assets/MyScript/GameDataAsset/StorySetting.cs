@@ -585,6 +585,11 @@ public static Dictionary<string,StorySettingBase[]> storySetting = new Dictionar
 				L3_LayoutController.ChangeLayout("Layout_Clear",true);
 			}),slowWhiteOut=true},
 	}},
+	{"test",new StorySettingBase[]{
+			new StorySettingBase{
+				data="テスト,,,,BlackBG,noBGM,noSE"
+			},
+	}},
 };
 
 }
