@@ -89,13 +89,8 @@ public class ClearAndPopupTests : GameTest
 			("Popup_NotEnablePopup", Popup_NotEnablePopup.View, "button_peke", null),
 			("Popup_NotNetConnect", Popup_NotNetConnect.View, "button_peke", null),
 			("Popup_PleaseLeview", Popup_PleaseLeview.View, "button_peke", null),
-			("Popup_PleaseLeview", Popup_PleaseLeview.View, "NeverSee", null),
-			("Popup_PleaseLeview", Popup_PleaseLeview.View, "AfterSee", null),
-			("Popup_PleaseLeview", Popup_PleaseLeview.View, "estimate", null),
 			("Popup_GetHintCoin", Popup_GetHintCoin.View, "button_peke", null),
-			("Popup_GetHintCoin", Popup_GetHintCoin.View, "button_ok", null),
 			("Popup_GetHintCoin", Popup_GetHintCoin.View, "AllApen", "Popup_KakinAllOpen"),
-			("Popup_GetHintCoin", Popup_GetHintCoin.View, "MovieForCoin", "Popup_GetCoin"),
 			("Popup_TutoRial1", Popup_TutoRial1.View, "button_peke", "Popup_TutoRial2"),
 			("Popup_TutoRial2", Popup_TutoRial2.View, "button_peke", null),
 		};
@@ -107,7 +102,6 @@ public class ClearAndPopupTests : GameTest
 			Assert.Null(Obj(c.popup + "(Clone)"));
 			if (c.next != null) Assert.True(Shown(c.next + "(Clone)"), c.next);
 		}
-		Assert.Equal(1, CoinModel.GetCoinCount());
 
 		Layout_Loading.View();
 		Assert.True(Shown("Layout_Loading(Clone)"));

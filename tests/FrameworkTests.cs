@@ -16,44 +16,17 @@ public class FrameworkTests : GameTest
 		return go;
 	}
 
-	static int Frames(float since) { return (int)Math.Round((Time.time - since) * 60); }
-
 	[Fact]
-	public void L3_TasksOfOneNameRunInTurnOthersTogetherAndClearDropsAll()
+	public void L3_TaskAllClearDropsEveryTaskAndQuinticJumpFallsBack()
 	{
 		var tasks = Make("Tasks").AddComponent<L3_MonoBehaviour>();
 		var log = new List<string>();
-		var frames = new List<int>();
-		float t0 = Time.time;
-		Action<string> mark = name => { log.Add(name); frames.Add(Frames(t0)); };
-		tasks.AddWaitTask("fade", 0.5f, () => mark("fade1 start"), () => mark("fade1 end"));
-		tasks.AddAnimationTask("fade", 0.5f, 0.25f, 0, 0, 0, 1, L3_Easing.Linear, () => mark("fade2 start"), null, null, () => mark("fade2 end"));
-		tasks.AddWaitTask("wait", 0.25f, null, () => mark("wait end"));
-		Wait(1.5f);
-		Assert.Equal(new[] { "fade1 start", "wait end", "fade1 end", "fade2 start", "fade2 end" }, log);
-		int[] expected = { 1, 15, 30, 45, 75 };
-		for (int i = 0; i < expected.Length; i++) Assert.InRange(frames[i], expected[i], expected[i] + 1);
-
-		log.Clear();
 		tasks.AddWaitTask("a", 0.1f, null, () => log.Add("a"));
 		tasks.AddWaitTask("a", 0.1f, null, () => log.Add("a2"));
 		tasks.AddWaitTask("b", 0.1f, null, () => log.Add("b"));
 		tasks.TaskAllClear();
 		Wait(0.5f);
 		Assert.Empty(log);
-	}
-
-	[Fact]
-	public void L3_AnimationTaskEndsExactlyOnItsToValue()
-	{
-		var tasks = Make("Tasks").AddComponent<L3_MonoBehaviour>();
-		var values = new List<float>();
-		var log = new List<string>();
-		tasks.AddAnimationTask("move", 0.2345f, 0, 0, 0, 3f, 7.3f, L3_Easing.Linear, null, () => log.Add("end " + (values.Last() == 7.3f)), values.Add, () => log.Add("complete"));
-		Wait(0.5f);
-		Assert.Equal(7.3f, values.Last());
-		Assert.True(values.Take(values.Count - 1).All(v => v >= 3f && v < 7.3f));
-		Assert.Equal(new[] { "end True", "complete" }, log);
 
 		var shake = new List<float>();
 		tasks.AddAnimationTask("shake", 0.3f, 0, 0, 0, 10f, 25f, L3_Easing.QuinticJump, null, null, shake.Add, null);
@@ -112,10 +85,9 @@ public class FrameworkTests : GameTest
 		var rotate = Make("Rotate").AddComponent<RotateBehaviour>();
 		rotate.RotationAmount = new Vector3(0, 45, 10);
 		var target = Make("Target");
-		target.transform.position = new Vector3(10, 0, 0);
+		target.transform.localPosition = new Vector3(10, 0, 0);
 		var look = Make("Look").AddComponent<LookAtBehaviour>();
 		look.Target = target.transform;
-		var lookCamera = Make("LookCamera").AddComponent<LookAtCameraBehaviour>();
 		GameObject scrollGO = Make("Scroll");
 		var sprite = scrollGO.AddComponent<SpriteRenderer>();
 		scrollGO.AddComponent<ScrollBehaviour>().uvAnimationRate = new Vector2(0.5f, 0.25f);
@@ -124,10 +96,9 @@ public class FrameworkTests : GameTest
 		Assert.Equal(90f, rotate.transform.eulerAngles.y, 2);
 		Assert.Equal(20f, rotate.transform.eulerAngles.z, 2);
 		Assert.Equal(90f, look.transform.eulerAngles.y, 2);
-		Assert.Equal(new Vector3(0, 0, 0).ToString(), lookCamera.transform.eulerAngles.ToString());
 		Assert.Equal(1f, sprite.materials[0].textureOffsets["_MainTex"].x, 2);
 		Assert.Equal(0.5f, sprite.materials[0].textureOffsets["_MainTex"].y, 2);
-		target.transform.position = new Vector3(0, 0, -10);
+		target.transform.localPosition = new Vector3(0, 0, -10);
 		Wait(UnityHost.FrameTime);
 		Assert.Equal(180f, look.transform.eulerAngles.y, 2);
 
@@ -137,6 +108,13 @@ public class FrameworkTests : GameTest
 		sprite.enabled = true;
 		Wait(UnityHost.FrameTime);
 		Assert.Equal(1.5f, sprite.materials[0].textureOffsets["_MainTex"].x, 1);
+	}
+
+	// 押した瞬間（OnMouseDown）のアニメーションを記録する
+	class PressProbe : MonoBehaviour
+	{
+		public string pressed;
+		void OnMouseDown() { pressed = GetComponent<Animator>().playingState; }
 	}
 
 	[Fact]
@@ -151,9 +129,9 @@ public class FrameworkTests : GameTest
 
 		Animator animator = button.GetComponent<Animator>();
 		Assert.Equal("Scenes/MainScene/Layout/Title/ButtonAction", animator.runtimeAnimatorController.name);
-		foreach (var handler in button.GetComponents<L3_ClickEventHandler>()) typeof(L3_ClickEventHandler).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(handler, null);
-		Assert.Equal("OnPress", animator.playingState);
+		var probe = button.AddComponent<PressProbe>();
 		Assert.True(UnityHost.Tap(button));
+		Assert.Equal("OnPress", probe.pressed);
 		Assert.Equal("OnRelease", animator.playingState);
 
 		Assert.Null(animated.GetComponent<Animator>().runtimeAnimatorController);

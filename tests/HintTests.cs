@@ -103,17 +103,15 @@ public class HintTests : GameTest
 		Assert.True(Shown("Popup_CoinDisable(Clone)"));
 		Assert.Null(Obj("Popup_CoinUseConfirm(Clone)"));
 		Assert.Equal(1, CoinModel.GetCoinCount());
+		Tap("Popup_CoinDisable(Clone)/button_ok");
+		Assert.Null(Obj("Popup_CoinDisable(Clone)"));
 	}
 
 	[Fact]
-	public void TooFewCoinsOrACancelSpendNothing()
+	public void ACancelSpendsNothing()
 	{
 		UserData.SetCoinNumber(1);
 		OpenHints();
-		Tap(List + "Hint3");
-		Assert.True(Shown("Popup_CoinDisable(Clone)"));
-		Tap("Popup_CoinDisable(Clone)/button_ok");
-		Assert.Null(Obj("Popup_CoinDisable(Clone)"));
 		foreach (string cancel in new[] { "button_stop", "button_peke" })
 		{
 			Tap(List + "Hint1");
@@ -178,7 +176,7 @@ public class HintTests : GameTest
 		}
 		finally
 		{
-			Billing.Reset();
+			Billing.AnswerPaid = false;
 		}
 		Assert.False(Shown(Hint + "AllOpenHint"));
 		Assert.False(Shown(Hint + "GetHintCoin"));
@@ -211,7 +209,7 @@ public class HintTests : GameTest
 		}
 		finally
 		{
-			Billing.Reset();
+			Billing.AnswerPaid = false;
 		}
 		Restart();
 		Tap("Layout_Title(Clone)/Continue");

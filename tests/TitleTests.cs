@@ -61,6 +61,6 @@ public class TitleTests : GameTest
 		Tap("Layout_Title(Clone)/ClickTarget");
 		Assert.False(Shown("Layout_Title(Clone)/ClickTarget"));
 		Assert.False(Obj("Layout_Title(Clone)").GetComponent<Animator>().enabled);
-		Assert.Equal(new Vector3(2.8f, -324, -22).ToString(), Obj("Layout_Title(Clone)/Start1").transform.localPosition.ToString());
+		Assert.Equal(new Vector3(2.8f, -324, -22), Obj("Layout_Title(Clone)/Start1").transform.localPosition);
 	}
 }

@@ -20,18 +20,14 @@ public static class L3_ClickEvent
 		SetOnClickEvent(clickObj.gameObject, okAction, flag);
 	}
 
-	public static void SetOnPressEvent(GameObject clickObj, Action okAction, bool flag = false)
+	public static void SetOnPressEvent(GameObject clickObj, Action okAction, bool flag)
 	{
-		L3_ClickEventHandler handler = GetHandler(clickObj);
-		handler.pressAction = okAction;
-		handler.pressSound = flag;
+		GetHandler(clickObj).pressAction = okAction;
 	}
 
-	public static void SetOnReleaseEvent(GameObject clickObj, Action okAction, bool flag = false)
+	public static void SetOnReleaseEvent(GameObject clickObj, Action okAction, bool flag)
 	{
-		L3_ClickEventHandler handler = GetHandler(clickObj);
-		handler.releaseAction = okAction;
-		handler.releaseSound = flag;
+		GetHandler(clickObj).releaseAction = okAction;
 	}
 
 	internal static void PlayTapSound()

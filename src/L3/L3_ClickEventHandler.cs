@@ -6,32 +6,25 @@ using UnityEngine;
 /// </summary>
 public class L3_ClickEventHandler : MonoBehaviour
 {
-	[NonSerialized] internal Action clickAction;
-	[NonSerialized] internal Action pressAction;
-	[NonSerialized] internal Action releaseAction;
-	[NonSerialized] internal bool clickSound;
-	[NonSerialized] internal bool pressSound;
-	[NonSerialized] internal bool releaseSound;
+	internal Action clickAction;
+	internal Action pressAction;
+	internal Action releaseAction;
+	internal bool clickSound;
 
 	void OnMouseDown()
 	{
-		Run(pressAction, pressSound);
+		if (pressAction != null) pressAction();
 	}
 
 	void OnMouseUp()
 	{
-		Run(releaseAction, releaseSound);
+		if (releaseAction != null) releaseAction();
 	}
 
 	void OnMouseUpAsButton()
 	{
-		Run(clickAction, clickSound);
-	}
-
-	static void Run(Action action, bool sound)
-	{
-		if (action == null) return;
-		if (sound) L3_ClickEvent.PlayTapSound();
-		action();
+		if (clickAction == null) return;
+		if (clickSound) L3_ClickEvent.PlayTapSound();
+		clickAction();
 	}
 }

@@ -8,7 +8,7 @@ using UnityEngine;
 public class L3_LayoutController : L3_MonoBehaviour
 {
 	// 有効になる度に（生成時、SetActive(true) 時）OnActiveLayout を開始する
-	protected virtual void OnEnable()
+	protected void OnEnable()
 	{
 		StartCoroutine(OnActiveLayout());
 	}

@@ -24,8 +24,7 @@ public class L3_MonoBehaviour : MonoBehaviour
 		public bool removed;
 	}
 
-	// 名前ごとのタスクの列（シリアライズされない）
-	[NonSerialized]
+	// 名前ごとのタスクの列
 	Dictionary<string, List<Task>> taskQueues;
 
 	/// <summary>
@@ -37,7 +36,7 @@ public class L3_MonoBehaviour : MonoBehaviour
 	{
 		AddTask(name, new Task
 		{
-			time = time, delay = delay, from = from, to = to, easing = easing ?? L3_Easing.Linear,
+			time = time, delay = delay, from = from, to = to, easing = easing,
 			onStart = onStart, onEndPoint = onEndPoint, onUpdate = onUpdate, onComplete = onComplete
 		});
 	}
@@ -67,15 +66,15 @@ public class L3_MonoBehaviour : MonoBehaviour
 	{
 		if (taskQueues == null) taskQueues = new Dictionary<string, List<Task>>();
 		List<Task> queue;
-		if (!taskQueues.TryGetValue(name ?? string.Empty, out queue))
+		if (!taskQueues.TryGetValue(name, out queue))
 		{
 			queue = new List<Task>();
-			taskQueues[name ?? string.Empty] = queue;
+			taskQueues[name] = queue;
 		}
 		queue.Add(task);
 	}
 
-	protected virtual void Update()
+	protected void Update()
 	{
 		if (taskQueues == null || taskQueues.Count == 0) return;
 
@@ -136,7 +135,7 @@ public class L3_MonoBehaviour : MonoBehaviour
 		if (task.onUpdate != null)
 		{
 			float c = task.to - task.from;
-			float end = task.time > 0f ? task.easing(task.time, task.from, c, task.time) : task.to;
+			float end = task.easing(task.time, task.from, c, task.time);
 			// 行って戻るイージング（QuinticJump）以外は、ぴったり to で終える
 			if (Math.Abs(end - task.to) <= Math.Abs(c) * 0.0001f + 0.000001f) end = task.to;
 			task.onUpdate(end);

@@ -39,8 +39,6 @@ public static class L3_Sound
 	public static void PlaySE(AudioClip clip, int channel, float volume)
 	{
 		Prepare();
-		if (channel < 0) channel = 0;
-		while (seSources.Count <= channel) seSources.Add(NewSource());
 		AudioSource source = seSources[channel];
 		source.Stop();
 		source.clip = clip;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
 using UnityEngine;
 
 /// <summary>
@@ -11,7 +9,6 @@ using UnityEngine;
 /// </summary>
 public class API : MonoBehaviour
 {
-	private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 	private static API runner;
 
 	// リトライ用に最後のリクエストを覚えておく
@@ -42,61 +39,24 @@ public class API : MonoBehaviour
 	/// </summary>
 	public static void RetryAPIRequest()
 	{
-		if (lastApiName == null)
-		{
-			return;
-		}
 		APIRequest(lastApiName, lastParam, lastSuccess, lastFailure);
 	}
 
 	private static IEnumerator Request(string apiName, string param, Action<object> success, Action<object> failure)
 	{
+		// 送り先は設定GAME_SERVER_URL
 		string body = "{\"api\": \"" + apiName + "\", \"param\": \"" + param + "\"}";
-		Task<string> task = Post(body);
-		yield return null;
-		// シミュレーション時間のフレームは通信を待たずに進むので、次のフレームで答えを待ち切る
-		try
-		{
-			task.Wait();
-		}
-		catch (AggregateException)
-		{
-		}
+		WWW www = new WWW(Environment.GetEnvironmentVariable("GAME_SERVER_URL"), Encoding.UTF8.GetBytes(body));
+		yield return www;
 
-		if (task.Status != TaskStatus.RanToCompletion)
+		if (!string.IsNullOrEmpty(www.error))
 		{
-			string error = task.Exception != null ? task.Exception.GetBaseException().Message : "canceled";
-			Debug.Log("API " + apiName + " failed: " + error);
+			Debug.Log("API " + apiName + " 通信エラー " + www.error);
 			Popup_ServerError.View();
-			if (failure != null)
-			{
-				failure(error);
-			}
+			failure(www.error);
 			yield break;
 		}
 
-		if (success != null)
-		{
-			success(task.Result);
-		}
-	}
-
-	private static async Task<string> Post(string body)
-	{
-		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
-		if (string.IsNullOrEmpty(url))
-		{
-			throw new InvalidOperationException("GAME_SERVER_URL is not set");
-		}
-		using (var content = new StringContent(body, Encoding.UTF8, "application/json"))
-		using (HttpResponseMessage response = await client.PostAsync(url, content).ConfigureAwait(false))
-		{
-			string text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-			if (!response.IsSuccessStatusCode)
-			{
-				throw new HttpRequestException((int)response.StatusCode + " " + text);
-			}
-			return text;
-		}
+		success(www.text);
 	}
 }

@@ -24,6 +24,6 @@ public static class URL
 		{
 			url = "https://example.com/contact";
 		}
-		return url + (url.Contains("?") ? "&" : "?") + "uid=" + Uri.EscapeDataString(UserId.uniqueId);
+		return url + "?uid=" + Uri.EscapeDataString(UserId.uniqueId);
 	}
 }

@@ -42,12 +42,5 @@ namespace Store
 		{
 			unconsumed.Remove(purchase);
 		}
-
-		/// <summary>Back to the start: unpaid answers, nothing unconsumed.</summary>
-		public static void Reset()
-		{
-			AnswerPaid = false;
-			unconsumed.Clear();
-		}
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -27,21 +26,19 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		internal static Vector3 Repeat360(Vector3 v) { return new Vector3(Repeat(v.x), Repeat(v.y), Repeat(v.z)); }
 		static float Repeat(float angle) { return ((angle % 360f) + 360f) % 360f; }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
-	public static class Mathf
+	internal static class Mathf
 	{
-		public const float Rad2Deg = 57.29578f;
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		internal const float Rad2Deg = 57.29578f;
+		internal static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+		internal static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 	}
 
 	public static class Random
@@ -55,7 +52,7 @@ namespace UnityEngine
 	{
 		// Unity のコンソールの代わりに標準エラーへ
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
+		internal static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
 	}
 
 	public enum RuntimePlatform { Android, IPhonePlayer }
@@ -127,8 +124,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		Material[] _materials = { new Material() };
-		public Material[] materials { get { return _materials; } set { _materials = value; } }
+		public Material[] materials { get; } = new[] { new Material() };
 	}
 
 	public class SpriteRenderer : Renderer
@@ -188,6 +184,5 @@ namespace TMPro
 	public class TextMeshPro : UnityEngine.Component
 	{
 		public string text = "";
-		public UnityEngine.Color color = new UnityEngine.Color(1, 1, 1, 1);
 	}
 }

@@ -15,8 +15,6 @@ namespace UnityEngine
 		internal bool asset;
 		bool _activeSelf = true;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -34,7 +32,6 @@ namespace UnityEngine
 			components.Add(transform);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _activeSelf; } }
 		public bool activeInHierarchy { get { return !destroyed && _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -123,18 +120,6 @@ namespace UnityEngine
 			Scene.roots.Remove(this);
 			destroyed = true;
 			foreach (Component c in components) c.destroyed = true;
-		}
-
-		internal void RemoveComponent(Component c)
-		{
-			if (c is Behaviour b)
-			{
-				Scene.StopCoroutines(b);
-				if (b.awoken && b.enabled && activeInHierarchy) b.Message("OnDisable");
-				if (b.awoken) b.Message("OnDestroy");
-			}
-			components.Remove(c);
-			c.destroyed = true;
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

@@ -22,8 +22,6 @@ namespace UnityEngine
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static implicit operator bool(Object o) { return o != null; }
-
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 
 		public override int GetHashCode() { return base.GetHashCode(); }
@@ -35,7 +33,7 @@ namespace UnityEngine
 		// 子・コンポーネントごと複製し、シーンに置く（名前は「元の名前(Clone)」）
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original is Component c ? c.gameObject : (GameObject)original;
+			var source = (GameObject)original;
 			var map = new Dictionary<object, object>();
 			GameObject copy = source.CloneTree(map);
 			copy.name = source.name + "(Clone)";
@@ -46,7 +44,7 @@ namespace UnityEngine
 			copy.ForEachInTree(g => g.asset = false);
 			Scene.roots.Add(copy);
 			copy.Activated();
-			return original is Component ? map[original] as Object : copy;
+			return copy;
 		}
 
 		static void CopyFields(Component from, Component to, Dictionary<object, object> map)
@@ -56,7 +54,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					// Unity が複製するのはシリアライズされるフィールドだけ
-					if (f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
 					object value = f.GetValue(from);
 					f.SetValue(to, value != null && map.TryGetValue(value, out object mapped) ? mapped : value);
 				}
@@ -67,18 +65,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			if (obj == null) return;
-			if (obj is GameObject go)
-			{
-				go.DestroyTree();
-			}
-			else if (obj is Component c)
-			{
-				c.gameObject.RemoveComponent(c);
-			}
-			else
-			{
-				obj.destroyed = true;
-			}
+			((GameObject)obj).DestroyTree();
 		}
 	}
 
@@ -88,22 +75,11 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 	}
 
 	public class Behaviour : Component
 	{
-		bool _enabled = true;
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value) return;
-				_enabled = value;
-				if (gameObject != null && gameObject.activeInHierarchy && !gameObject.asset) Message(value ? "OnEnable" : "OnDisable");
-			}
-		}
+		public bool enabled = true;
 
 		internal bool awoken;
 		internal bool started;

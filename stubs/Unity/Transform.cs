@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Vector3 localEulerAngles;
+		internal Vector3 localEulerAngles;
 
 		internal void CopyPlacement(Transform from)
 		{
@@ -28,7 +28,7 @@ namespace UnityEngine
 			set { SetParent(value); }
 		}
 
-		public void SetParent(Transform value)
+		internal void SetParent(Transform value)
 		{
 			if (parentTransform == value) return;
 			GameObject go = gameObject;
@@ -54,7 +54,6 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
 		public Transform Find(string path)
@@ -76,11 +75,7 @@ namespace UnityEngine
 			return current;
 		}
 
-		public Vector3 position
-		{
-			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
-		}
+		public Vector3 position { get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; } }
 
 		public Vector3 eulerAngles
 		{

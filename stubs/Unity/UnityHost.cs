@@ -86,7 +86,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	// コルーチン：最初の yield まではすぐ走り、null は次のフレーム、WaitForSeconds はシミュレーション時間で待つ
+	// コルーチン：最初の yield まではすぐ走り、null は次のフレーム、WaitForSeconds はシミュレーション時間で待つ、WWW は次のフレームで答えまで待つ
 	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
@@ -105,6 +105,7 @@ namespace UnityEngine
 		{
 			if (done || owner == null) { done = true; return; }
 			if (Time.time + 1e-4f < waitUntil) return;
+			if (routine.Current is WWW www) www.Wait();
 			Step();
 		}
 
@@ -128,6 +129,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime;
-		public static float time;
+		internal static float time;
 	}
 }
