@@ -171,6 +171,20 @@ public class RoomsCTests : GameTest
 	}
 
 	[Fact]
+	public void Job18_FujinRoomPaintingStaysOffInTheSecondPlaythrough()
+	{
+		FlagModel.SetFlag(FlagModel.Key.Story4, true);
+		FlagModel2.SetFlag(FlagModel2.Key.StartFlag, true);
+		string room = Continue("FujinRoom");
+		Tap(room + "KaigaColider");
+		Tap(room + "Extention/ExtentionKaiga/KaigaColider");
+		Assert.True(FlagModel.GetFlag(FlagModel.Key.OutKaigaFlow));
+		Tap(room + "Extention/ExtentionKaiga/KaigaColider");
+		Wait(0.5f);
+		Assert.False(Shown(room + "Extention/ExtentionKaiga"));
+	}
+
+	[Fact]
 	public void Job18_HostRoomDiaryAndSafeNagagutsu()
 	{
 		FlagModel.SetFlag(FlagModel.Key.Story5, true);

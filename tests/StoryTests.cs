@@ -104,6 +104,10 @@ public class StoryTests : GameTest
 		Tap(Story + "ClickTarget");
 		NextLines(8);
 		Assert.Null(Obj("Layout_Clear(Clone)"));
+		// 白くなっていく間のタップは、フェードをやり直さない
+		Wait(1);
+		UnityEngine.UnityHost.Tap(Obj(Story + "ClickTarget"));
+		Assert.True(Alpha(Story + "BGWhite") > 0.4f);
 		Wait(2.1f);
 		Assert.Null(Obj("Story(Clone)"));
 		Assert.True(Shown("Layout_Clear(Clone)/True"));

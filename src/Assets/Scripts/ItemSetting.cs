@@ -60,7 +60,7 @@ public class ItemSetting : MonoBehaviour
             clickExplainActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,おや？\n裏に穴が開いているようですね。,レオーネ,warai" , clickWaitFlag = true } }); }}
         },
 
-        { "Tomegu",                                        new ItemSettingBase { name = "刺繍枠止め具",   afterCompositionItemID = "driver", compositionPartnerItemID = "Tomegu", imageName = "Tomegu" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,止め具ね,マリー,hohoemi" , clickWaitFlag = true } });},
+        { "Tomegu",                                        new ItemSettingBase { name = "刺繍枠止め具",   afterCompositionItemID = "driver", compositionPartnerItemID = "NeedleCossion", imageName = "Tomegu" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,止め具ね,マリー,hohoemi" , clickWaitFlag = true } });},
             clickExplainActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,刺繍枠から抜き取った止め具です。,レオーネ,joke" , clickWaitFlag = true } }); }}
         },
         //ドライバー

@@ -107,6 +107,7 @@ public class StoryController : L3_LayoutController
 				whiteOut.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 				whiteOut.gameObject.SetActive(true);
 				antiEnd = true;
+				isEnableClick = false;
 				AddAnimationTask("BGWhite", 2f, 0f, 0f, 0f, 0f, 1f, L3_Easing.Linear, delegate ()
 				{
 				},

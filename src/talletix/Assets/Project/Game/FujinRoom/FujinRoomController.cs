@@ -273,6 +273,7 @@ private int fourNumber;
 				transform.Find("Extention/ExtentionKaiga/KaigaOut").gameObject.SetActive(false);
 				transform.Find("OutKaigaBG").gameObject.SetActive(true);
 				L3_Sound.PlaySEAutoChannel(Resources.Load("Global/Sound/picture") as AudioClip, 0.4f);
+				FlagModel.SetFlag(FlagModel.Key.OutKaigaFlow, true);
 				
 
 				if (FlagModel2.GetFlag(FlagModel2.Key.StartFlag))
@@ -282,8 +283,6 @@ private int fourNumber;
 
 				EscapeGameManager.StartEvent(new EventData { data = ("TextView,わわ！ここだけ絵が外れるよ？,マリー,odoroki"), clickWaitFlag = true },
 										new EventData { data = ("TextView,どうやら隠し棚のようですね。,レオーネ,odoroki"), clickWaitFlag = true });
-
-				FlagModel.SetFlag(FlagModel.Key.OutKaigaFlow, true);
 			}
 		}, false);
 		#endregion
