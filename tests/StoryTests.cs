@@ -104,9 +104,9 @@ public class StoryTests : GameTest
 		Tap(Story + "ClickTarget");
 		NextLines(8);
 		Assert.Null(Obj("Layout_Clear(Clone)"));
-		// 白くなっていく間のタップは、フェードをやり直さない
+		// 白くなっていく間のタップは、フェードをやり直さない（次のフレームで戻る前に見るので Tap は使わない）
 		Wait(1);
-		UnityEngine.UnityHost.Tap(Obj(Story + "ClickTarget"));
+		Assert.True(UnityEngine.UnityHost.Tap(Obj(Story + "ClickTarget")));
 		Assert.True(Alpha(Story + "BGWhite") > 0.4f);
 		Wait(2.1f);
 		Assert.Null(Obj("Story(Clone)"));
