@@ -19,7 +19,7 @@ namespace UnityEngine
 			{ "L3Asset/Layout_Clear", "Layout_Clear" },
 			{ "L3Asset/Layout_Gallery", "Layout_Gallery" },
 			{ "L3Asset/Layout_Loading", "Layout_Loading" },
-			{ "L3Asset/DebugRoom", "DebugRoomControkker" },
+			{ "L3Asset/DebugRoom", "DebugRoomController" },
 			{ "L3Asset/Story", "StoryController" },
 			{ "L3Asset/Popup_CoinConplete", "Popup_CoinConplete" },
 			{ "L3Asset/Popup_CoinDisable", "Popup_CoinDisable" },

@@ -391,7 +391,7 @@ public static Dictionary<string,StorySettingBase[]> storySetting = new Dictionar
 			new StorySettingBase{
 				data="マリーは家族から贈られたテディベアをしっかり抱いて、屋敷をひとり後にした。,,,,008,noBGM,noSE",eventCG="008"
 			,finishAction=(()=>{
-				try{LoftController.KalteHide();}catch(System.Exception){}
+				try{LoftController.KalteView();}catch(System.Exception){}
 				Layout_Clear.trueFlag=false;
 				L3_LayoutController.ChangeLayout("Layout_Clear",true);
 			}),slowWhiteOut=true},

@@ -334,7 +334,7 @@ public class ChildRoomController : L3_MonoBehaviour
         this.transform.Find("Extention/BirdNazo").GetComponent<BairdNazoController>().Initialize();
     }
 
-    static public void OoenBox(){
+    static public void OpenBox(){
         Debug.Log("てすとーーーーーーーーーーーーー");
         L3_Sound.PlaySEAutoChannel((AudioClip)Resources.Load("Global/Sound/success"),0.4f);
         FlagModel.SetFlag(FlagModel.Key.OpenBoxFlow, true);

@@ -85,7 +85,7 @@ public class LoftController : L3_MonoBehaviour
 	/// <summary>
 	/// Shows the chart popup.
 	/// </summary>
-	public static void KalteHide(){
+	public static void KalteView(){
 		TF.Find ("Extention/ExtentionKarute").GetComponent<PopupAnimationController>().View ();
 	}
 	#endregion //TweenActions

@@ -167,7 +167,7 @@ public class BairdNazoController : L3_MonoBehaviour {
             Debug.Log("謎が解けました");
             transform.Find("Resize/OK").transform.gameObject.SetActive(false);
             transform.Find("boxValue").transform.gameObject.SetActive(true);
-            ChildRoomController.OoenBox();
+            ChildRoomController.OpenBox();
             L3_Sound.PlaySEAutoChannel(Resources.Load("Global/Sound/success") as AudioClip, 0.4f);
 
             EscapeGameManager.StartEvent(new EventData[]{

@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class DebugRoomControkker : L3_LayoutController
+public class DebugRoomController : L3_LayoutController
 {
 	public override IEnumerator OnActiveLayout()
 	{
