@@ -221,16 +221,16 @@ public class Layout_Hint : L3_LayoutController
 
    void DeleteList(int directionType)
    {
-        Transform hintParent_copy = TF.Find("HintManager/HintParent");
-        int childCount = hintParent_copy.childCount;
-        int countasu = 1;
+        Transform hintParent = TF.Find("HintManager/HintParent");
+        int childCount = hintParent.childCount;
+        int rowNumber = 1;
         if(childCount != 0)
         {
-            foreach (Transform TF_copy in hintParent_copy)
+            foreach (Transform hintRow in hintParent)
             {
-                float delay = countasu / (float)13;
+                float delay = rowNumber / (float)13;
                 AddAnimationTask(
-                "DeleteList" + TF_copy,
+                "DeleteList" + hintRow,
                 0.5f,
                 delay,
                 0,
@@ -243,11 +243,11 @@ public class Layout_Hint : L3_LayoutController
                 (r) =>
                 {
 
-                    TF_copy.transform.localPosition = new Vector3(r, TF_copy.transform.localPosition.y, TF_copy.transform.localPosition.z);
+                    hintRow.transform.localPosition = new Vector3(r, hintRow.transform.localPosition.y, hintRow.transform.localPosition.z);
                 },
-                () => { Destroy(TF_copy.gameObject);}
+                () => { Destroy(hintRow.gameObject);}
                 );
-                countasu = countasu + 1;
+                rowNumber = rowNumber + 1;
             }
         }
     }

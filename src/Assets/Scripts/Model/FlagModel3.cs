@@ -63,10 +63,10 @@ public class FlagModel3 : MonoBehaviour
         string[] flagMemories = flagMemory.Split(',');
 
         // 総和分繰り返し
-        foreach (string g in flagMemories)
+        foreach (string savedKey in flagMemories)
         {
             // 空だったら処理をしない
-            if (String.IsNullOrEmpty(g))
+            if (String.IsNullOrEmpty(savedKey))
             {
                 continue;
             }
@@ -74,7 +74,7 @@ public class FlagModel3 : MonoBehaviour
             try
             {
                 // インスタンスを作成し、変数に格納
-                flagList.Add((Key)int.Parse(g));
+                flagList.Add((Key)int.Parse(savedKey));
             }
             catch (Exception)
             {

@@ -18,12 +18,12 @@ public class HintSetting : MonoBehaviour
     /// <returns>ヒント情報</returns>
     public static HintSettingBase GetHintData(int hintID)
     {
-		HintSettingBase dasho = new HintSettingBase ();
-		dasho.hintTitle = hintSetting [hintID].hintTitle;
-		dasho.hintDetail = hintSetting [hintID].hintDetail;
-		dasho.hintNeedCoin = hintSetting [hintID].hintNeedCoin;
+		HintSettingBase hintData = new HintSettingBase ();
+		hintData.hintTitle = hintSetting [hintID].hintTitle;
+		hintData.hintDetail = hintSetting [hintID].hintDetail;
+		hintData.hintNeedCoin = hintSetting [hintID].hintNeedCoin;
 
-        return dasho;
+        return hintData;
     }
 
 	public static Dictionary<int, HintSettingBase> GetHintDataList(int page) 

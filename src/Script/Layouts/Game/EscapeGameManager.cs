@@ -21,7 +21,7 @@ public class EscapeGameManager : L3_MonoBehaviour
 	private static int eventStep;
 	private static string eventName;
 
-	private static SpriteRenderer itemSprite;
+	private static SpriteRenderer charaSprite;
 	private static string putSelectedItemID;
 
 	public void Initialize()
@@ -322,18 +322,18 @@ public class EscapeGameManager : L3_MonoBehaviour
 			Debug.Log("誰が:" + splited[2]);
 			Debug.Log("表情:" + splited[3]);
 			TF.parent.Find("TapText/CharaName").GetComponent<TextMeshPro>().text = splited[2];
-			itemSprite = TF.parent.Find("TapText/CharaImage").gameObject.GetComponent<SpriteRenderer>();
+			charaSprite = TF.parent.Find("TapText/CharaImage").gameObject.GetComponent<SpriteRenderer>();
 			if (splited[2] == "マリー")
 			{
-				itemSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Mary/" + splited[3]) as Sprite;
+				charaSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Mary/" + splited[3]) as Sprite;
 			}
 			else if (splited[2] == "レオーネ")
 			{
-				itemSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Reone/" + splited[3]) as Sprite;
+				charaSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Reone/" + splited[3]) as Sprite;
 			}
 			else if (splited[2] == "???")
 			{
-				itemSprite.sprite = null;
+				charaSprite.sprite = null;
 			}
 		}
 

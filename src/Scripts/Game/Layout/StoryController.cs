@@ -28,7 +28,7 @@ public class StoryController : L3_LayoutController
 	private bool characterHiding = false;
 
 	private Coroutine eyeAnimation;
-	private Coroutine monthAnimation;
+	private Coroutine mouthAnimation;
 
 	private bool isTextRuning = false;
 
@@ -468,9 +468,9 @@ public class StoryController : L3_LayoutController
 			StopCoroutine(eyeAnimation);
 		}
 
-		if (monthAnimation != null)
+		if (mouthAnimation != null)
 		{
-			StopCoroutine(monthAnimation);
+			StopCoroutine(mouthAnimation);
 		}
 
 		if (!Find("MaryFaseBase").activeSelf && !Find("ReoneFaseBase").activeSelf && !Find("MobFaseBase").activeSelf)
@@ -516,9 +516,9 @@ public class StoryController : L3_LayoutController
 			StopCoroutine(eyeAnimation);
 		}
 
-		if (monthAnimation != null)
+		if (mouthAnimation != null)
 		{
-			StopCoroutine(monthAnimation);
+			StopCoroutine(mouthAnimation);
 		}
 
 		if (eyeSR == null || mouthSR == null)
@@ -527,7 +527,7 @@ public class StoryController : L3_LayoutController
 		}
 
 		eyeAnimation = StartCoroutine(EyeAnimation(eyeSR));
-		monthAnimation = StartCoroutine(MonthAnimation(mouthSR));
+		mouthAnimation = StartCoroutine(MouthAnimation(mouthSR));
 	}
 
 	private IEnumerator EyeAnimation(SpriteRenderer eyeSR)
@@ -549,7 +549,7 @@ public class StoryController : L3_LayoutController
 		}
 	}
 
-	private IEnumerator MonthAnimation(SpriteRenderer mouthSR)
+	private IEnumerator MouthAnimation(SpriteRenderer mouthSR)
 	{
 		yield return new WaitForSeconds(0.2f);
 
@@ -572,10 +572,10 @@ public class StoryController : L3_LayoutController
 		int textValueCount = viewingText.Length;
 		for (int i = 0; i <= textValueCount; i++)
 		{
-			string testUnit = viewingText.Substring(0, i);
+			string shownText = viewingText.Substring(0, i);
 
-			storyTF.Find("TapText/TextDetail").GetComponent<TextMeshPro>().text = testUnit;
-			storyTF.Find("TapText2/TextDetail").GetComponent<TextMeshPro>().text = testUnit;
+			storyTF.Find("TapText/TextDetail").GetComponent<TextMeshPro>().text = shownText;
+			storyTF.Find("TapText2/TextDetail").GetComponent<TextMeshPro>().text = shownText;
 
 			yield return new WaitForSeconds(0.05f);
 		}
