@@ -20,7 +20,7 @@ public class Popup_NotEnableWatchMovie : L3_LayoutController
         if(GO != null) {
             return;
         }
-        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_NotEnableWatchMovie")) as GameObject;
+        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_NotEnableWatchMovie"));
         GO.transform.parent = L3_LayoutRoot.lyaoutRootObject.transform;
     }
 

@@ -20,7 +20,7 @@ public class Popup_NotNetConnect : L3_LayoutController
         if(GO != null) {
             return;
         }
-        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_NotNetConnect")) as GameObject;
+        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_NotNetConnect"));
         GO.transform.parent = L3_LayoutRoot.lyaoutRootObject.transform;
     }
 

@@ -20,7 +20,7 @@ public class Popup_PleaseLeview : L3_LayoutController
         if(GO != null) {
             return;
         }
-        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_PleaseLeview")) as GameObject;
+        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_PleaseLeview"));
         GO.transform.parent = L3_LayoutRoot.lyaoutRootObject.transform;
     }
 

@@ -23,7 +23,7 @@ public class Popup_ServerError : L3_LayoutController
             return;
         }
 
-        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_ServerError")) as GameObject;
+        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_ServerError"));
         GO.transform.parent = L3_LayoutRoot.lyaoutRootObject.transform;
         isViewing = true;
     }

@@ -20,7 +20,7 @@ public class Popup_TutoRial1 : L3_LayoutController
         if(GO != null) {
             return;
         }
-        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_TutoRial1")) as GameObject;
+        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_TutoRial1"));
         GO.transform.parent = L3_LayoutRoot.lyaoutRootObject.transform;
     }
 

@@ -20,7 +20,7 @@ public class Popup_TutoRial2 : L3_LayoutController
         if(GO != null) {
             return;
         }
-        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_TutoRial2")) as GameObject;
+        GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_TutoRial2"));
         GO.transform.parent = L3_LayoutRoot.lyaoutRootObject.transform;
     }
 

@@ -82,8 +82,7 @@ public class Layout_Hint : L3_LayoutController
             TF.Find("GetHintCoin").gameObject.SetActive(false);
         }
 
-        var getKeyValue = new Dictionary<int, HintSettingBase>();
-        getKeyValue = HintSetting.GetHintDataList(page);
+        var getKeyValue = HintSetting.GetHintDataList(page);
         GameObject hintBase = TF.Find("HintManager/HintBase").gameObject;
         Transform hintParent = TF.Find("HintManager/HintParent"); 
         List<Transform> hits = new List<Transform>();
@@ -145,8 +144,6 @@ public class Layout_Hint : L3_LayoutController
         int listNumber = 0;
         foreach (Transform Value in hits)
         {
-            Transform Value_copy = Value;
-
             float delay = listNumber / (float)13;
             
             self.AddAnimationTask(
@@ -161,7 +158,7 @@ public class Layout_Hint : L3_LayoutController
                 () => { },
                 () => { },
                 (r) => {
-                    Value_copy.transform.localPosition = new Vector3(r, Value_copy.transform.localPosition.y, Value_copy.transform.localPosition.z);
+                    Value.transform.localPosition = new Vector3(r, Value.transform.localPosition.y, Value.transform.localPosition.z);
                 },
                 () => { }
             );

@@ -263,7 +263,7 @@ public class ItemModel
 
     public static void ItemBagOutPut()
     {
-        for(int i = 0; i < 5; i++)
+        for(int i = 0; i < itemBagMaxCount; i++)
         {
             Debug.Log(UserData.GetItemBagItem(i));
         }
@@ -271,7 +271,7 @@ public class ItemModel
 
     public static void ItemBagOutPut2()
     {
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < itemBagMaxCount; i++)
         {
             Debug.Log(itemBag[i]);
         }

@@ -325,11 +325,11 @@ public class EscapeGameManager : L3_MonoBehaviour
 			charaSprite = TF.parent.Find("TapText/CharaImage").gameObject.GetComponent<SpriteRenderer>();
 			if (splited[2] == "マリー")
 			{
-				charaSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Mary/" + splited[3]) as Sprite;
+				charaSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Mary/" + splited[3]);
 			}
 			else if (splited[2] == "レオーネ")
 			{
-				charaSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Reone/" + splited[3]) as Sprite;
+				charaSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/TapText/Reone/" + splited[3]);
 			}
 			else if (splited[2] == "???")
 			{

@@ -94,8 +94,7 @@ public class Layout_Game : L3_LayoutController
 	/// <param name="itemBagNumebr"></param>
 	public static void SelectedItemBag(int itemBagNumebr)
 	{
-			int j = 5;
-		for (int i = 0; i < j; i++)
+		for (int i = 0; i < ItemModel.itemBagMaxCount; i++)
 		{
 			TF.Find("ItemBag/Selected/item" + i).gameObject.SetActive(false);
 		}
@@ -104,7 +103,7 @@ public class Layout_Game : L3_LayoutController
 
 	public static void UpdateItemBagView()
 	{
-		for (int i = 0, j = 5; i < j; i++)
+		for (int i = 0; i < ItemModel.itemBagMaxCount; i++)
 		{
 			if (ItemModel.GetItemBag()[i] == string.Empty)
 			{
@@ -114,15 +113,14 @@ public class Layout_Game : L3_LayoutController
 			{
 				TF.Find("ItemBag/Item/item" + i).gameObject.SetActive(true);
 				itemSprite = TF.Find("ItemBag/Item/item" + i).gameObject.GetComponent<SpriteRenderer>();
-				itemSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/Item/get_" + ItemSetting.GetItemData(ItemModel.GetItemBag()[i]).imageName) as Sprite;
+				itemSprite.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Image/Item/get_" + ItemSetting.GetItemData(ItemModel.GetItemBag()[i]).imageName);
 			}
 		}
 	}
 
 	public static void AllNoSelecetd()
 	{
-		int j = 5;
-		for (int i = 0; i < j; i++)
+		for (int i = 0; i < ItemModel.itemBagMaxCount; i++)
 		{
 			TF.Find("ItemBag/Selected/item" + i).gameObject.SetActive(false);
 		}
