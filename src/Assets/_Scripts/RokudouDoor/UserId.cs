@@ -60,6 +60,9 @@ public class UserId
                 }
                 catch (System.Exception e)
                 {
+                    _id.Value = string.Empty;
+                    Popup_ServerError.View();
+                    return;
                 }
                 GentlmanStone.RetryConsumeAndPointUp(delegate { });
                 successAction();
