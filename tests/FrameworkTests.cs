@@ -158,6 +158,11 @@ public class FrameworkTests : GameTest
 
 		Tap(room + "doorColider");
 		Assert.True(Shown(room + "Extention/ExtentionForImaDoor"));
+		// 閉じている途中で開き直しても、閉じる待ちで消えない
+		Tap(room + "Extention/ExtentionForImaDoor/peke");
+		Tap(room + "doorColider");
+		Wait(0.3f);
+		Assert.True(Shown(room + "Extention/ExtentionForImaDoor"));
 	}
 
 	[Fact]

@@ -162,6 +162,19 @@ public class GameScreenTests : GameTest
 	}
 
 	[Fact]
+	public void Job15_ComposeTapTakesTheShownItemNotOnePickedUpBehindIt()
+	{
+		Continue("Corridor3", "Maruiki");
+		Bag(0);
+		Bag(0);
+		Tap(Rooms + "Corridor3(Clone)/Cabinet");
+		Tap(Rooms + "Corridor3(Clone)/Extention/ExtentionCabinet/ironRod");
+		Assert.Equal("丸い木", Text(Popup + "ItenName"));
+		Tap(Popup + "PopupDiaBuyBase");
+		Assert.Equal(new[] { "Maruiki", "Tetsunobou1", "", "", "" }, ItemModel.GetItemBag());
+	}
+
+	[Fact]
 	public void Job17_UseTheDoorknobOnTheChildRoomDoor()
 	{
 		string room = Continue("Corridor4", "Doanobu");

@@ -140,10 +140,11 @@ public class RoomsCTests : GameTest
 		Tap(room + "TanaColider");
 		Tap(room + "Extention/ExtentionTana/ringColider");
 		Wait(0.5f);
-		Use(0, box + "Colider"); Talk();
+		Obj(box + "Komados").SetActive(false); // 本物のプレハブでは、指輪が揃うまで隠れている
 		Use(1, box + "Colider"); Talk();
+		Use(0, box + "Colider"); Talk();
 		Assert.True(FlagModel.GetFlag(FlagModel.Key.UseRedFlow) && FlagModel.GetFlag(FlagModel.Key.UseBlueFlow));
-		Assert.True(Shown(box + "red") && Shown(box + "blue") && Shown(box + "Resize/OK"));
+		Assert.True(Shown(box + "red") && Shown(box + "blue") && Shown(box + "Resize/OK") && Shown(box + "Komados"));
 		Assert.Equal(new[] { "", "" }, ItemModel.GetItemBag().Take(2));
 		Tap(box + "Colider");
 		Talk();
@@ -196,6 +197,14 @@ public class RoomsCTests : GameTest
 		Assert.Equal("あ、私が知ってる本ばっかりだ！", Line());
 		Talk();
 		for (int i = 0; i < 4; i++) { Tap(diary + "/Direction/direction_right"); Talk(); }
+		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary1", Sprite(diary));
+		Tap(diary + "/Direction/direction_right");
+		Talk();
+		Tap(diary + "/peke");
+		Wait(0.5f);
+		// 開き直すと 1 ページ目の絵から
+		Tap(room + "diaryColider");
+		Talk();
 		Assert.Equal("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary1", Sprite(diary));
 		Tap(diary + "/peke");
 		Wait(0.5f);

@@ -20,11 +20,11 @@ public class ItemSetting : MonoBehaviour
             clickExplainActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,鉄の棒と丸い木を合わせたドアノブです。,レオーネ,joke", clickWaitFlag = true } }); }}
         },
         //カニ写真
-        { "Hasami",                                        new ItemSettingBase { name = "ハサミ",         afterCompositionItemID = string.Empty, compositionPartnerItemID = string.Empty, imageName = "cheliped" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,ドアノブじゃないの,マリー,hohoemi" , clickWaitFlag = true } });},
+        { "Hasami",                                        new ItemSettingBase { name = "ハサミ",         afterCompositionItemID = string.Empty, compositionPartnerItemID = string.Empty, imageName = "cheliped" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,ハサミね,マリー,hohoemi" , clickWaitFlag = true } });},
             clickExplainActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,よく切れそうなハサミですね。,レオーネ,warai", clickWaitFlag = true } }); }}
         },
 
-        { "Kagi1",                                         new ItemSettingBase { name = "鍵1",            afterCompositionItemID = string.Empty, compositionPartnerItemID = string.Empty, imageName = "key" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,ドアノブじゃないの,マリー,hohoemi" , clickWaitFlag = true } });},
+        { "Kagi1",                                         new ItemSettingBase { name = "鍵1",            afterCompositionItemID = string.Empty, compositionPartnerItemID = string.Empty, imageName = "key" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,鍵ね,マリー,hohoemi" , clickWaitFlag = true } });},
             clickExplainActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,一体どこの鍵なのでしょう？,レオーネ,huuum"  , clickWaitFlag = true} }); }}
         },
 
@@ -32,7 +32,7 @@ public class ItemSetting : MonoBehaviour
             clickExplainActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,板には花の模様が描かれています。,レオーネ,warai", clickWaitFlag = true } }); }}
         },
 
-        { "Kinoita2",                                      new ItemSettingBase { name = "木の板2",        afterCompositionItemID = string.Empty, compositionPartnerItemID = string.Empty, imageName = "woodBoardBlue" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,赤いいたね,マリー,hohoemi" , clickWaitFlag = true } });},
+        { "Kinoita2",                                      new ItemSettingBase { name = "木の板2",        afterCompositionItemID = string.Empty, compositionPartnerItemID = string.Empty, imageName = "woodBoardBlue" , clickActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,青いいたね,マリー,hohoemi" , clickWaitFlag = true } });},
             clickExplainActionPopup = () => { EscapeGameManager.StartEvent(new EventData[] { new EventData { data = "TextView,板には花の模様が描かれています。,レオーネ,warai", clickWaitFlag = true } }); }}
         },
 

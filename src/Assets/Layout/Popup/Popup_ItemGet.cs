@@ -13,12 +13,12 @@ public class Popup_ItemGet : L3_LayoutController
     static string thisItemID;
     public static void View(string itemID,bool explainFlag = false)
     {
-        thisItemID = itemID;
         if (GO != null)
         {
             Debug.Log("korehadounano");
             return;
         }
+        thisItemID = itemID;
 
         viewFlag = true;
         GO = GameObject.Instantiate(L3_Asset.LoadPrefab("Popup_ItemGet"));

@@ -61,11 +61,13 @@ private int fourNumber;
 		if(FlagModel.GetFlag(FlagModel.Key.FallIronPrate)&&!FlagModel.GetFlag(FlagModel.Key.GetIronPrate))
         {
 			transform.Find("ironPrate").gameObject.SetActive(true);
+			transform.Find("Extention/ExtentionKaiga/ironPrate").gameObject.SetActive(false);
         }
 
 		if(FlagModel.GetFlag(FlagModel.Key.GetIronPrate))
         {
 			transform.Find("ironPrate").gameObject.SetActive(false);
+			transform.Find("Extention/ExtentionKaiga/ironPrate").gameObject.SetActive(false);
 		}
 		if(FlagModel.GetFlag(FlagModel.Key.UseDriverFlowInFujin))
 		{
@@ -494,6 +496,7 @@ private int fourNumber;
 
 					EscapeGameManager.StartEvent(new EventData { data = ("TextView,ほら、綺麗におさまったわ！,マリー,warai"), clickWaitFlag = true });
 					transform.Find("Extention/ExtentionRingBox/Resize/OK").gameObject.SetActive(true);
+					transform.Find("Extention/ExtentionRingBox/Komados").gameObject.SetActive(true);
 
 				}
 				else
@@ -513,13 +516,14 @@ private int fourNumber;
 				Layout_Game.AllNoSelecetd();
 
 				FlagModel.SetFlag(FlagModel.Key.UseBlueFlow, true);
-				L3_Sound.PlaySEAutoChannel(Resources.Load("Global/Sound/discovery") as AudioClip, 0.4f);
 
 				if (FlagModel.GetFlag(FlagModel.Key.UseRedFlow))
 				{
+					L3_Sound.PlaySEAutoChannel(Resources.Load("Global/Sound/discovery") as AudioClip, 0.4f);
 
 					EscapeGameManager.StartEvent(new EventData { data = ("TextView,ほら、綺麗におさまったわ！,マリー,warai"), clickWaitFlag = true });
 					transform.Find("Extention/ExtentionRingBox/Resize/OK").gameObject.SetActive(true);
+					transform.Find("Extention/ExtentionRingBox/Komados").gameObject.SetActive(true);
 
 				}
 				else

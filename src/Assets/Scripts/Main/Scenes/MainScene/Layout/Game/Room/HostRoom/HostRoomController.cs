@@ -431,6 +431,8 @@ public class HostRoomController : MonoBehaviour
         {
             pageNumber = 1;
             firstWatchFlag = false;
+            pageRenderer = transform.Find("Extention/ExtentionDiarly").gameObject.GetComponent<SpriteRenderer>();
+            pageRenderer.sprite = Resources.Load<Sprite>("Scenes/MainScene/Layout/Game/Room/HostRoom/Image/diary" + pageNumber);
 
             transform.Find("Extention/ExtentionDiarly").GetComponent<PopupAnimationController>().View();
 

@@ -16,6 +16,7 @@ public class PopupAnimationController : L3_MonoBehaviour {
             return;
         }
         PopupAnimationController.extentionOpenFlag = true;
+        TaskAllClear();
         this.gameObject.SetActive(true);
     }
 
